@@ -29,7 +29,7 @@ public class AI_AnimatedTextureUV : MonoBehaviour {
 	    var x = (u + colNumber) * size.x;
 		// Rows count down from the top. With 4 rows, h = 0.25 and row 0 gets 0.75.
 		var y = 1.0f- size.y - (v + rowNumber) * size.y;
-		var offset = new Vector2(y,x); 
+		var offset = new Vector2(x,y); 
  
 		renderer.material.SetTextureOffset("_MainTex", offset); 
 		renderer.material.SetTextureScale("_MainTex", size); 

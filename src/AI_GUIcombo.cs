@@ -51,6 +51,7 @@ public class AI_GUIcombo : MonoBehaviour {
 		// The counter only shows from a streak of five; below that the alpha is set to zero.
 		if(combo>4)
 		{
+			renderer.material.color = new Color(renderer.material.color.r,renderer.material.color.g,renderer.material.color.b,1);
 			if(objname=="ComboNumberSingle")
 			{
 				// The sheet holds ten digit cells stacked vertically, each a tenth of the texture;
@@ -188,8 +189,7 @@ public class AI_GUIcombo : MonoBehaviour {
 		}
 		else
 		{
-			// Only alpha is cleared here; colour channels are kept, and nothing in this method
-			// sets alpha back above zero.
+			// Only alpha is cleared here; colour channels are kept.
 			renderer.material.color = new Color(renderer.material.color.r,renderer.material.color.g,renderer.material.color.b,0);
 			
 		}

@@ -704,7 +704,7 @@ public class AI_Level01 : MonoBehaviour {
 
                 // Each new icon slides to x = 1.8 - 0.3 * life. For example, life 4 moves to 0.6,
                 // next to the icons that lifeInit placed at 1.5, 1.2 and 0.9.
-                iTween.MoveTo(templife, iTween.Hash("x", 1.8f - 0.3f * AI_ScoreSystem.life, "y", -0.8f, "time", 2.0f, "easytype", iTween.EaseType.easeInExpo, "islocal", true));
+                iTween.MoveTo(templife, iTween.Hash("x", 1.8f - 0.3f * AI_ScoreSystem.life, "y", -0.8f, "time", 2.0f, "easetype", iTween.EaseType.easeInExpo, "islocal", true));
             }
 
 

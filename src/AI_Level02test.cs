@@ -77,7 +77,7 @@ public class AI_Level02test : MonoBehaviour
 	{
 		// ySpeed is subtracted from the height each frame, so a negative value moves the player up
 		// until gravity makes it positive again.
-		ySpeed -= jumpForce * Time.deltaTime;
+		ySpeed -= jumpForce;
 		player.animation.CrossFade("Jump", 0.05f);
 		player.animation.CrossFadeQueued("Run", 0.05f);
 		jumpState = 1;
@@ -281,7 +281,7 @@ public class AI_Level02test : MonoBehaviour
 		                                player.transform.position
 		                                    .y + 2, player.transform.position
 		                                    .z),
-		                    -Vector3.up, out hit, 50, 11))
+		                    -Vector3.up, out hit, 50, 1 << 11))
 		{
 			floorPosition = hit.point;
 		}

@@ -177,6 +177,7 @@ public class AI_Level03Ani : MonoBehaviour {
 	}
 	void load()
 	{
+		AI_ScoreSystem.SaveRecord();
 		Application.LoadLevel("Result");	
 		
 	}

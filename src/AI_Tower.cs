@@ -20,7 +20,7 @@ public class AI_Tower : MonoBehaviour {
     void Update() {
         // Once the player climbs above 240, the tower fades to grey over 8 seconds, once.
         if (player.transform.position.y > 240) {
-            iTween.ColorTo(this.gameObject, iTween.Hash("r", 0.8f, "g", 0.8f, "time", 8, "easetype", iTween.EaseType.linear));
+            iTween.ColorTo(this.gameObject, iTween.Hash("r", 0.8f, "g", 0.8f, "b", 0.8f, "time", 8, "easetype", iTween.EaseType.linear));
             enabled = false;
         }        
     }

@@ -39,7 +39,7 @@ public class AI_inkTrigger : MonoBehaviour {
             transform.position = new Vector3(transform.position.x, transform.position.y + 6, transform.position.z);
             transform.RotateAround(Vector3.zero, Vector3.up, -90f);
             temp = Instantiate(television, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as GameObject;
-            temp.name = "tele";
+            temp.name = "television";
             temp.transform.parent = notes;
             Destroy(gameObject);
         } else if (other.name == "girl" && gameObject.name == "canCreater") {

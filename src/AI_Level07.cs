@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// Level07: shows the notes and markers that AI_Level07NoteCreater built as they come near the
+/// camera, and brings the ink splashes in while the ink flags are raised.
+/// </summary>
+public class AI_Level07 : MonoBehaviour {
+	public static GameObject[] child;
+	public static GameObject[] Trigger;
+	public static bool inkState1;
+	public static bool inkState2;
+	public static bool inkState3;
+	public static bool state2D;
+	public static bool moving;
+	public static bool cameraMoving;
+	public static bool ending;
+	public GameObject[] inks;
+
+	void Awake () {
+		ending = false;
+	}
+
+	void Start () {
+		inkState1 = false;
+		inkState2 = false;
+		inkState3 = false;
+		InvokeRepeating("rendercheck", 1.0f, 1.0f);
+	}
+
+	void Update () {
+		inkState();
+	}
+
+	/// <summary>
+	/// Objects within 100 units of the camera are shown, farther ones hidden; empty slots and
+	/// "space" placeholders are left alone.
+	/// </summary>
+	void rendercheck () {
+		show(child);
+		show(Trigger);
+	}
+
+	void show (GameObject[] objects) {
+		for (int i = 0; i < objects.Length; i++) {
+			if (objects[i] == null || objects[i].name == "space") {
+				continue;
+			}
+			float distance = (Camera.mainCamera.transform.position - objects[i].transform.position).sqrMagnitude;
+			if (distance > 10000f) {
+				objects[i].SetActive(false);
+			} else if (distance < 10000f) {
+				objects[i].SetActive(true);
+			}
+		}
+	}
+
+	void inkState () {
+		if (inkState1 == false) {
+			iTween.MoveUpdate(inks[0], iTween.Hash("x", 1.1f, "y", 1.7f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
+		} else {
+			iTween.MoveUpdate(inks[0], iTween.Hash("x", 0.05f, "y", 0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
+		}
+		if (inkState2 == false) {
+			iTween.MoveUpdate(inks[1], iTween.Hash("x", 2.2f, "y", -1.6f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
+		} else {
+			iTween.MoveUpdate(inks[1], iTween.Hash("x", 0.8f, "y", -0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
+		}
+		if (inkState3 == false) {
+			iTween.MoveUpdate(inks[2], iTween.Hash("x", -2.7f, "y", 0.17f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
+		} else {
+			iTween.MoveUpdate(inks[2], iTween.Hash("x", -0.95f, "y", -0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
+		}
+	}
+}

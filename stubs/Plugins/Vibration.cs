@@ -1,0 +1,16 @@
+// Stand-in for the native vibration plugins (a device): records each call, so a run can see them.
+
+/// <summary>The Android vibration plugin: counts the calls and keeps the last duration asked for.</summary>
+public static class VibrationManager
+{
+	public static int count;
+	public static long lastDuration;
+	public static void Vibrate(long milliseconds) { count++; lastDuration = milliseconds; }
+}
+
+/// <summary>The native (iOS) vibration call: counts the calls.</summary>
+public static class StaticInterop
+{
+	public static int count;
+	public static void FireVibrateMe() { count++; }
+}
