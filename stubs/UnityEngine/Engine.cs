@@ -75,6 +75,7 @@ namespace UnityEngine
 		public static void MouseDown(int button, Vector3 position) { Input.mousePosition = position; Input.mouseDown[button] = true; Input.mouseHeld[button] = true; }
 		public static void MouseUp(int button, Vector3 position) { Input.mousePosition = position; Input.mouseUp[button] = true; Input.mouseHeld[button] = false; }
 		public static void MouseHold(int button, bool held) { Input.mouseHeld[button] = held; }
+		public static void MouseMove(Vector3 position) { Input.mousePosition = position; }
 		public static void Touches(params Touch[] touches) { Input.touchList = touches; }
 		public static void Tilt(Vector3 acceleration) { Input.acceleration = acceleration; }
 
@@ -287,11 +288,11 @@ namespace UnityEngine
 			var map = new Dictionary<object, object>();
 			GameObject copy = CopyTree(src, map);
 			copy.name = src.name + "(Clone)";
-			copy.transform.localPosition = position ?? src.transform.position;
-			copy.transform.localRotation = rotation ?? src.transform.rotation;
 			Func<object, object> remap = o => o != null && map.TryGetValue(o, out var m) ? m : o;
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, remap);
+			copy.transform.localPosition = position ?? src.transform.position;
+			copy.transform.localRotation = rotation ?? src.transform.rotation;
 			SetInScene(copy, true);
 			ActivateTree(copy);
 			return (Object)map[original];
