@@ -36,7 +36,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			ClearInput();
 			Input.mousePosition = Vector3.zero; Input.acceleration = Vector3.zero;
-			Time.time = 0; Time.deltaTime = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0; Time.timeScale = 1;
+			Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1;
 			Application.platform = RuntimePlatform.WindowsEditor;
 			Application.loadedLevelName = "";
 			Random.rng = new System.Random(1);
@@ -71,7 +71,6 @@ namespace UnityEngine
 
 		// ---- input for the next frame ----
 		public static void Press(KeyCode k) { Input.down.Add(k); Input.held.Add(k); heldForFrame.Add(k); }
-		public static void Hold(KeyCode k, bool held) { if (held) Input.held.Add(k); else Input.held.Remove(k); }
 		public static void MouseDown(int button, Vector3 position) { Input.mousePosition = position; Input.mouseDown[button] = true; Input.mouseHeld[button] = true; }
 		public static void MouseUp(int button, Vector3 position) { Input.mousePosition = position; Input.mouseUp[button] = true; Input.mouseHeld[button] = false; }
 		public static void MouseHold(int button, bool held) { Input.mouseHeld[button] = held; }
@@ -81,7 +80,7 @@ namespace UnityEngine
 
 		static void ClearInput()
 		{
-			Input.down.Clear(); Input.up.Clear();
+			Input.down.Clear();
 			foreach (var k in heldForFrame) Input.held.Remove(k);
 			heldForFrame.Clear();
 			for (int i = 0; i < 3; i++) { Input.mouseDown[i] = false; Input.mouseUp[i] = false; }
@@ -100,7 +99,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += dt;
 			Time.frameCount++;
 			int frame = Time.frameCount;
 
@@ -147,7 +145,7 @@ namespace UnityEngine
 			string name = pendingLevel;
 			var op = pendingOp;
 			pendingLevel = null; pendingOp = null;
-			foreach (var g in scene.ToList()) if (g.transform.parent == null && !g.keepOnLoad) DestroyNow(g);
+			foreach (var g in scene.ToList()) if (g.transform.parent == null) DestroyNow(g);
 			scene.RemoveAll(g => g.destroyed);
 			toDestroy.Clear(); touching.Clear();
 			Application.loadedLevelName = name;
@@ -376,8 +374,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 }

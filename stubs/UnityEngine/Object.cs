@@ -30,18 +30,9 @@ namespace UnityEngine
 		{
 			if (!ReferenceEquals(obj, null)) Engine.ScheduleDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { if (!ReferenceEquals(obj, null)) Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-		}
 
 		public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
-
-		public static T FindObjectOfType<T>() where T : Object => Engine.SceneObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 	}
 
 	public class GameObject : Object
@@ -49,7 +40,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true;
 		internal bool inScene;
-		internal bool keepOnLoad;
 		public int layer;
 		public string tag = "Untagged";
 
@@ -72,7 +62,6 @@ namespace UnityEngine
 
 		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy => activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -93,9 +82,7 @@ namespace UnityEngine
 		}
 		public T GetComponent<T>() where T : class => components.FirstOrDefault(c => c is T && !c.destroyed) as T;
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed);
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
 		public T[] GetComponents<T>() where T : class => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() where T : class => GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -111,7 +98,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) => Engine.Find(name);
 		public static GameObject FindWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
@@ -131,7 +117,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T[] GetComponents<T>() where T : class => gameObject.GetComponents<T>();
-		public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
 		/// <summary>Copies this component's own state onto a fresh copy made by Instantiate.</summary>
 		internal virtual void CopyTo(Component copy, Func<object, object> remap) { }
@@ -192,7 +177,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Timer { method = methodName, due = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -208,9 +192,6 @@ namespace UnityEngine
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
 			return StartCoroutine(routine);
 		}
-		public void StopCoroutine(string methodName) { foreach (var c in coroutines.Where(c => c.routine.GetType().Name.Contains("<" + methodName + ">"))) c.done = true; }
-		public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -249,6 +230,5 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress => isDone ? 1f : 0f;
-		public bool allowSceneActivation = true;
 	}
 }

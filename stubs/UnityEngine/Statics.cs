@@ -10,49 +10,37 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeSinceLevelLoad => time - Engine.levelLoadedAt;
 		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	/// <summary>Input for the current frame, as the host set it with Engine.Press, MouseDown, Touches and the like.</summary>
 	public static class Input
 	{
-		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		internal static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
 		internal static Touch[] touchList = new Touch[0];
 		public static Vector3 mousePosition { get; internal set; }
 		public static Vector3 acceleration { get; internal set; }
 		public static bool GetKey(KeyCode k) => held.Contains(k);
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-		public static bool GetKeyUp(KeyCode k) => up.Contains(k);
-		public static bool GetKey(string name) => GetKey(KeyOf(name));
 		public static bool GetKeyDown(string name) => GetKeyDown(KeyOf(name));
-		public static bool GetKeyUp(string name) => GetKeyUp(KeyOf(name));
 		static KeyCode KeyOf(string name)
 		{
 			switch (name)
 			{
 				case "left": return KeyCode.LeftArrow;
 				case "right": return KeyCode.RightArrow;
-				case "up": return KeyCode.UpArrow;
-				case "down": return KeyCode.DownArrow;
-				case "space": return KeyCode.Space;
-				case "escape": return KeyCode.Escape;
 				default: return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
 			}
 		}
@@ -61,18 +49,11 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int b) => mouseUp[b];
 		public static int touchCount => touchList.Length;
 		public static Touch GetTouch(int i) => touchList[i];
-		public static Touch[] touches => touchList.ToArray();
-		public static bool anyKeyDown => down.Count > 0 || mouseDown.Any(b => b);
 	}
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow,
-		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-		Mouse0, Mouse1, Mouse2, Menu
+		None, Escape, A, D, F, G, L, S, W, X, Z, RightArrow, LeftArrow, F1, F2, F3, F4, F5
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
@@ -83,7 +64,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.WindowsEditor;
 		public static int targetFrameRate = -1;
 		public static string loadedLevelName { get; internal set; } = "";
-		public static bool isLoadingLevel => Engine.pendingLevel != null;
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static AsyncOperation LoadLevelAsync(string name) => Engine.RequestLoad(name);
 		/// <summary>Recorded: Engine.quitCount counts the calls.</summary>
@@ -109,22 +89,17 @@ namespace UnityEngine
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Debug
 	{
 		public static readonly List<string> log = new List<string>();
 		public static void Log(object message) { log.Add(message?.ToString()); }
-		public static void LogWarning(object message) { log.Add(message?.ToString()); }
 		public static void LogError(object message) { log.Add(message?.ToString()); }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
@@ -141,8 +116,6 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static Material skybox;
-		public static bool fog;
-		public static Color ambientLight;
 	}
 
 	public static class Physics

@@ -10,15 +10,14 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInCubic, easeOutCubic, easeInCirc, easeOutCirc, easeInExpo, easeOutExpo, easeInBack, easeOutBack }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none }
 
 	// State of one tween. Private, so a copy made by Instantiate is inert and removes itself.
 	string kind;
 	Hashtable args;
 	float duration, elapsed;
 	EaseType ease;
-	LoopType loop;
-	bool realTime, backward, running;
+	bool realTime, running;
 	Action<float> apply;
 
 	// ---- arguments ----
@@ -31,13 +30,6 @@ public class iTween : MonoBehaviour
 		return h;
 	}
 
-	static Hashtable Keys(Hashtable h)
-	{
-		var n = new Hashtable(StringComparer.OrdinalIgnoreCase);
-		if (h != null) foreach (DictionaryEntry e in h) n[e.Key.ToString()] = e.Value;
-		return n;
-	}
-
 	static float Num(Hashtable h, string key, float fallback)
 	{
 		object v = h[key];
@@ -46,28 +38,12 @@ public class iTween : MonoBehaviour
 
 	static bool Flag(Hashtable h, string key) { object v = h[key]; return v is IConvertible c && Convert.ToBoolean(c, CultureInfo.InvariantCulture); }
 
-	static T Choice<T>(Hashtable h, string key, T fallback) where T : struct
-	{
-		object v = h[key];
-		if (v is T t) return t;
-		return v is string s && Enum.TryParse(s, true, out T p) ? p : fallback;
-	}
-
-	static Vector3 Place(object v, bool local, Vector3 fallback)
-	{
-		if (v is Vector3 p) return p;
-		if (v is Transform t && t != null) return local ? t.localPosition : t.position;
-		if (v is GameObject g && g != null) return local ? g.transform.localPosition : g.transform.position;
-		return fallback;
-	}
-
-	/// <summary>The target of x/y/z (or a whole Vector3 under vecKey) starting from current; which axes are given.</summary>
-	static Vector3 Axes(Hashtable h, string vecKey, Vector3 current, Func<object, Vector3?> vec, out bool[] given)
+	/// <summary>The target of x/y/z (or a whole "position") starting from current; which axes are given.</summary>
+	static Vector3 Axes(Hashtable h, Vector3 current, out bool[] given)
 	{
 		given = new bool[3];
 		Vector3 to = current;
-		Vector3? whole = h[vecKey] == null ? null : vec(h[vecKey]);
-		if (whole.HasValue) { to = whole.Value; given[0] = given[1] = given[2] = true; }
+		if (h["position"] is Vector3 p) { to = p; given[0] = given[1] = given[2] = true; }
 		string[] names = { "x", "y", "z" };
 		for (int i = 0; i < 3; i++)
 			if (h[names[i]] != null) { to[i] = Num(h, names[i], to[i]); given[i] = true; }
@@ -90,8 +66,7 @@ public class iTween : MonoBehaviour
 		t.kind = kind;
 		t.args = args;
 		t.duration = Num(args, "time", 1f);
-		t.ease = Choice(args, "easetype", EaseType.easeOutExpo);
-		t.loop = Choice(args, "looptype", LoopType.none);
+		t.ease = args["easetype"] is EaseType e ? e : EaseType.easeOutExpo;
 		t.realTime = Flag(args, "ignoretimescale");
 		t.running = true;
 		return t;
@@ -101,14 +76,10 @@ public class iTween : MonoBehaviour
 	{
 		if (!running || apply == null) { running = false; Destroy(this); return; }
 		elapsed += realTime ? Time.unscaledDeltaTime : Time.deltaTime;
-		if (elapsed < duration) { apply(Ease(ease, backward ? 1f - elapsed / duration : elapsed / duration)); return; }
-		apply(backward ? 0f : 1f);
-		if (loop == LoopType.none) { running = false; Destroy(this); }
-		else
-		{
-			elapsed = duration > 0 ? elapsed % duration : 0f;
-			if (loop == LoopType.pingPong) backward = !backward;
-		}
+		if (elapsed < duration) { apply(Ease(ease, elapsed / duration)); return; }
+		apply(1f);
+		running = false;
+		Destroy(this);
 		string done = args["oncomplete"] as string;
 		if (done != null)
 		{
@@ -147,7 +118,6 @@ public class iTween : MonoBehaviour
 	/// <summary>Moves to x/y/z or "position" (other axes kept), or along "path" (Vector3[] or Transform[]) from where it is.</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		args = Keys(args);
 		var tw = Launch(target, args, "move");
 		if (tw == null) return;
 		Transform tr = target.transform;
@@ -161,7 +131,7 @@ public class iTween : MonoBehaviour
 			tw.apply = p => { if (path.Length > 0) Set(tr, local, PathPoint(path, p)); };
 			return;
 		}
-		Vector3 to = Axes(args, "position", from, v => Place(v, local, from), out bool[] given);
+		Vector3 to = Axes(args, from, out bool[] given);
 		tw.apply = p =>
 		{
 			Vector3 now = Get(tr, local), v = Mix(from, to, p);
@@ -174,38 +144,35 @@ public class iTween : MonoBehaviour
 	public static void MoveUpdate(GameObject target, Hashtable args)
 	{
 		if (target == null) return;
-		args = Keys(args);
 		Transform tr = target.transform;
 		bool local = Flag(args, "islocal");
 		Vector3 now = Get(tr, local);
-		Vector3 to = Axes(args, "position", now, v => Place(v, local, now), out _);
+		Vector3 to = Axes(args, now, out _);
 		float time = Num(args, "time", 1f);
 		float dt = Flag(args, "ignoretimescale") ? Time.unscaledDeltaTime : Time.deltaTime;
 		float f = time <= 0f ? 1f : 1f - (float)Math.Exp(-4.0 * dt / time);
 		Set(tr, local, Mix(now, to, f));
 	}
 
-	/// <summary>Moves by x/y/z or "amount" over the time, along the object's own axes.</summary>
+	/// <summary>Moves by x/y/z over the time, along the object's own axes.</summary>
 	public static void MoveAdd(GameObject target, Hashtable args)
 	{
-		args = Keys(args);
 		var tw = Launch(target, args, "move");
 		if (tw == null) return;
 		Transform tr = target.transform;
-		Vector3 amount = Axes(args, "amount", Vector3.zero, v => v is Vector3 a ? a : (Vector3?)null, out _);
+		Vector3 amount = Axes(args, Vector3.zero, out _);
 		float last = 0f;
 		tw.apply = p => { tr.Translate(amount * (p - last), Space.Self); last = p; };
 	}
 
-	/// <summary>Scales (localScale) to x/y/z or "scale" (a Vector3 or a Transform's scale); other axes kept.</summary>
+	/// <summary>Scales (localScale) to x/y/z; other axes kept.</summary>
 	public static void ScaleTo(GameObject target, Hashtable args)
 	{
-		args = Keys(args);
 		var tw = Launch(target, args, "scale");
 		if (tw == null) return;
 		Transform tr = target.transform;
 		Vector3 from = tr.localScale;
-		Vector3 to = Axes(args, "scale", from, v => v is Transform t ? t.localScale : v is Vector3 s ? s : (Vector3?)null, out bool[] given);
+		Vector3 to = Axes(args, from, out bool[] given);
 		tw.apply = p =>
 		{
 			Vector3 now = tr.localScale, v = Mix(from, to, p);
@@ -214,26 +181,24 @@ public class iTween : MonoBehaviour
 		};
 	}
 
-	/// <summary>Turns to the Euler angles x/y/z or "rotation", each angle going from its current value to the one given.</summary>
+	/// <summary>Turns to the Euler angles x/y/z, each angle going from its current value to the one given.</summary>
 	public static void RotateTo(GameObject target, Hashtable args)
 	{
-		args = Keys(args);
 		var tw = Launch(target, args, "rotate");
 		if (tw == null) return;
 		Transform tr = target.transform;
 		bool local = Flag(args, "islocal");
 		Vector3 from = local ? tr.localEulerAngles : tr.eulerAngles;
-		Vector3 to = Axes(args, "rotation", from, v => v is Transform t ? (local ? t.localEulerAngles : t.eulerAngles) : v is Vector3 e ? e : (Vector3?)null, out _);
+		Vector3 to = Axes(args, from, out _);
 		tw.apply = p =>
 		{
 			if (local) tr.localEulerAngles = Mix(from, to, p); else tr.eulerAngles = Mix(from, to, p);
 		};
 	}
 
-	/// <summary>Tweens the given channels (r, g, b, a, or a whole "color") of the material colours of the object and its children.</summary>
+	/// <summary>Tweens the given channels (r, g, b, a) of the material colours of the object and its children.</summary>
 	public static void ColorTo(GameObject target, Hashtable args)
 	{
-		args = Keys(args);
 		var tw = Launch(target, args, "color");
 		if (tw == null) return;
 		var mats = new List<Material>();
@@ -241,7 +206,6 @@ public class iTween : MonoBehaviour
 		Color[] from = mats.Select(m => m.color).ToArray();
 		Color[] to = from.Select(c =>
 		{
-			if (args["color"] is Color whole) c = whole;
 			c.r = Num(args, "r", c.r); c.g = Num(args, "g", c.g); c.b = Num(args, "b", c.b); c.a = Num(args, "a", c.a);
 			return c;
 		}).ToArray();
@@ -264,7 +228,6 @@ public class iTween : MonoBehaviour
 	/// <summary>Tweens a number from "from" to "to", sending it each frame to the "onupdate" method of "onupdatetarget" (default the object).</summary>
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
-		args = Keys(args);
 		var tw = Launch(target, args, "value");
 		if (tw == null) return;
 		float from = Num(args, "from", 0f), to = Num(args, "to", 0f);
@@ -276,16 +239,15 @@ public class iTween : MonoBehaviour
 		};
 	}
 
-	/// <summary>Shakes by up to x/y/z or "amount" (dying away over the time), then returns to where it was.</summary>
+	/// <summary>Shakes by up to x/y/z (dying away over the time), then returns to where it was.</summary>
 	public static void ShakePosition(GameObject target, Hashtable args)
 	{
-		args = Keys(args);
 		var tw = Launch(target, args, "shake");
 		if (tw == null) return;
 		tw.ease = EaseType.linear;
 		Transform tr = target.transform;
 		bool local = Flag(args, "islocal");
-		Vector3 amount = Axes(args, "amount", Vector3.zero, v => v is Vector3 a ? a : (Vector3?)null, out _);
+		Vector3 amount = Axes(args, Vector3.zero, out _);
 		var rng = new System.Random(1);
 		Vector3 offset = Vector3.zero;
 		tw.apply = p =>
