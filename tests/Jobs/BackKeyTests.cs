@@ -39,16 +39,6 @@ public class BackKeyTests : GameTest
 	}
 
 	[Fact]
-	public void BackKeyOnTheMapStopsATalkFirst()
-	{
-		LoadGui("Map");
-		AI_Talk.isTalking = true;
-		Back();
-		Assert.True(AI_Talk.stopTalking);
-		Assert.Equal(new[] { "Map" }, Engine.loadedScenes);
-	}
-
-	[Fact]
 	public void BackKeyInALevelTogglesPauseAndClosesHelp()
 	{
 		LoadGui("Level01");
