@@ -89,7 +89,7 @@ public class AI_Level02 : MonoBehaviour {
         if (gstart == true) {
             DetectKeysAndMove();
             Player();
-            inkState();
+            inkState(inks, inkState1, inkState2, inkState3);
             ScoreSystem();
             BackgroundPause();
 
@@ -342,18 +342,22 @@ public class AI_Level02 : MonoBehaviour {
         }
     }
 
-    void inkState() {
-        if (inkState1 == false) {
+    /// <summary>
+    /// Slides each ink splash in while its flag is raised and out when lowered; Level07 moves its
+    /// splashes the same way.
+    /// </summary>
+    public static void inkState(GameObject[] inks, bool ink1, bool ink2, bool ink3) {
+        if (ink1 == false) {
             iTween.MoveUpdate(inks[0], iTween.Hash("x", 1.1f, "y", 1.7f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
         } else {
             iTween.MoveUpdate(inks[0], iTween.Hash("x", 0.05f, "y", 0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
         }
-        if (inkState2 == false) {
+        if (ink2 == false) {
             iTween.MoveUpdate(inks[1], iTween.Hash("x", 2.2f, "y", -1.6f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
         } else {
             iTween.MoveUpdate(inks[1], iTween.Hash("x", 0.8f, "y", -0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
         }
-        if (inkState3 == false) {
+        if (ink3 == false) {
             iTween.MoveUpdate(inks[2], iTween.Hash("x", -2.7f, "y", 0.17f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
         } else {
             iTween.MoveUpdate(inks[2], iTween.Hash("x", -0.95f, "y", -0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));

@@ -28,7 +28,7 @@ public class AI_Level07 : MonoBehaviour {
 	}
 
 	void Update () {
-		inkState();
+		AI_Level02.inkState(inks, inkState1, inkState2, inkState3);
 	}
 
 	/// <summary>
@@ -51,24 +51,6 @@ public class AI_Level07 : MonoBehaviour {
 			} else if (distance < 10000f) {
 				objects[i].SetActive(true);
 			}
-		}
-	}
-
-	void inkState () {
-		if (inkState1 == false) {
-			iTween.MoveUpdate(inks[0], iTween.Hash("x", 1.1f, "y", 1.7f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
-		} else {
-			iTween.MoveUpdate(inks[0], iTween.Hash("x", 0.05f, "y", 0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
-		}
-		if (inkState2 == false) {
-			iTween.MoveUpdate(inks[1], iTween.Hash("x", 2.2f, "y", -1.6f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
-		} else {
-			iTween.MoveUpdate(inks[1], iTween.Hash("x", 0.8f, "y", -0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
-		}
-		if (inkState3 == false) {
-			iTween.MoveUpdate(inks[2], iTween.Hash("x", -2.7f, "y", 0.17f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
-		} else {
-			iTween.MoveUpdate(inks[2], iTween.Hash("x", -0.95f, "y", -0.56f, "time", 1, "easetype", iTween.EaseType.easeInBack, "islocal", true));
 		}
 	}
 }
