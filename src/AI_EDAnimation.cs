@@ -20,10 +20,6 @@ public class AI_EDAnimation : MonoBehaviour {
 	public GameObject girlChild ;
 	private string nowLevel = string.Empty ;
 	private AsyncOperation Result ;
-	private int complete1 ;
-	private int complete2 ;
-	private int score ;
-	private int combo ;
 	private string rank = string.Empty ;
 	public AudioSource ed1 ;
 	public AudioSource ed2 ;
@@ -86,45 +82,8 @@ public class AI_EDAnimation : MonoBehaviour {
 	/// </summary>
 	void Load(){
 		StartCoroutine("Level07Loading");
-		score = AI_ScoreSystem.score ;
-		combo = AI_ScoreSystem.maxcombo ;
-		// 137.0f forces float division. Combo 60 gives 0.438, which scores 3.
-		float f = combo / 137.0f ;
-		// Only the last two digits of score count. For example, 12391 gives 91, which scores 3.
-		int n = score % 100 ;
-		
-		if( f > 0.4 ){
-			complete1 = 3 ;
-		}else if( f > 0.3 ){
-			complete1 = 2 ;
-		}else if( f > 0.2 ){
-			complete1 = 1 ;
-		}else{
-			complete1 = 0 ;
-		}
-		
-		if( n > 90 ){
-			complete2 = 3 ;
-		}else if( n > 85 ){
-			complete2 = 2 ;
-		}else if( n > 80 ){
-			complete2 = 1 ;
-		}else{
-			complete2 = 0 ;
-		}
-		
-		// The total runs 0..6: 5-6 gives s, 3-4 gives a, 2 gives b, and anything lower gives c.
-		int total = complete1 + complete2 ;
-		
-		if( total > 4 ){
-			rank = "s" ;
-		}else if( total == 3 || total == 4 ){
-			rank = "a" ;
-		}else if( total == 2 ){
-			rank = "b" ;
-		}else{
-			rank = "c" ;
-		}
+		// The ending's run is ranked against 137 notes.
+		rank = AI_ScoreSystem.Rank( 137 ) ;
 		
 		
 		nowLevel = Application.loadedLevelName ;

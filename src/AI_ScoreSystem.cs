@@ -26,16 +26,25 @@ public class AI_ScoreSystem : MonoBehaviour {
 	public static bool Vibrate;
 
 	/// <summary>
-	/// Saves the record of the level just cleared under its scene name, ranked as the ending ranks
-	/// its run but against the level's notesum; easy mode keys are prefixed "Easy".
+	/// Ranks the run: the best combo against the notes (combo 60 of 137 gives 0.438, which scores
+	/// 3) and the last two digits of the score (12391 gives 91, which scores 3). The total runs
+	/// 0..6: 5-6 gives s, 3-4 gives a, 2 gives b, and anything lower gives c.
 	/// </summary>
-	public static void SaveRecord(){
-		float f = maxcombo / (float)notesum ;
+	public static string Rank(int notes){
+		float f = maxcombo / (float)notes ;
 		int n = score % 100 ;
 		int complete1 = f > 0.4 ? 3 : f > 0.3 ? 2 : f > 0.2 ? 1 : 0 ;
 		int complete2 = n > 90 ? 3 : n > 85 ? 2 : n > 80 ? 1 : 0 ;
 		int total = complete1 + complete2 ;
-		string rank = total > 4 ? "s" : total >= 3 ? "a" : total == 2 ? "b" : "c" ;
+		return total > 4 ? "s" : total >= 3 ? "a" : total == 2 ? "b" : "c" ;
+	}
+
+	/// <summary>
+	/// Saves the record of the level just cleared under its scene name, ranked against the level's
+	/// notesum; easy mode keys are prefixed "Easy".
+	/// </summary>
+	public static void SaveRecord(){
+		string rank = Rank(notesum) ;
 		string nowLevel = Application.loadedLevelName ;
 		string key = (PlayerPrefs.GetInt("isHard") == 1 ? "" : "Easy") + nowLevel ;
 		PlayerPrefs.SetInt( key + "Score" , score );
