@@ -36,7 +36,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material[] materials = { new Material() };
 		public Material material { get { return materials[0]; } set { materials[0] = value; } }
-		internal override void CopyTo(Component copy, Func<object, object> remap)
+		internal override void CopyTo(Component copy)
 		{
 			var r = (Renderer)copy;
 			r.enabled = enabled;
@@ -55,7 +55,7 @@ namespace UnityEngine
 		internal Vector3 Min => transform.position + center - Abs(Vector3.Scale(transform.lossyScale, size)) * 0.5f;
 		internal Vector3 Max => transform.position + center + Abs(Vector3.Scale(transform.lossyScale, size)) * 0.5f;
 		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
-		internal override void CopyTo(Component copy, Func<object, object> remap)
+		internal override void CopyTo(Component copy)
 		{
 			var c = (Collider)copy;
 			c.enabled = enabled; c.isTrigger = isTrigger; c.center = center; c.size = size;
@@ -90,7 +90,7 @@ namespace UnityEngine
 			Vector3 d = Quaternion.Inverse(transform.rotation) * (world - transform.position);
 			return new Vector3((d.x / (2f * orthographicSize * aspect) + 0.5f) * Screen.width, (d.y / (2f * orthographicSize) + 0.5f) * Screen.height, d.z);
 		}
-		internal override void CopyTo(Component copy, Func<object, object> remap)
+		internal override void CopyTo(Component copy)
 		{
 			var c = (Camera)copy;
 			c.orthographicSize = orthographicSize; c.aspectSet = aspectSet;
@@ -114,7 +114,7 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { oneShots.Add((c, volumeScale)); }
-		internal override void CopyTo(Component copy, Func<object, object> remap)
+		internal override void CopyTo(Component copy)
 		{
 			var a = (AudioSource)copy;
 			a.clip = clip; a.volume = volume; a.loop = loop;
@@ -148,13 +148,13 @@ namespace UnityEngine
 				startedAt = next;
 			}
 		}
-		internal override void CopyTo(Component copy, Func<object, object> remap) { ((Animation)copy).clipLength = clipLength; }
+		internal override void CopyTo(Component copy) { ((Animation)copy).clipLength = clipLength; }
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
-		internal override void CopyTo(Component copy, Func<object, object> remap) { ((TextMesh)copy).text = text; }
+		internal override void CopyTo(Component copy) { ((TextMesh)copy).text = text; }
 	}
 
 	public class TextAsset : Object

@@ -100,7 +100,6 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
-			int frame = Time.frameCount;
 
 			foreach (var b in Live()) if (!b.started) { b.started = true; b.Call("Start"); }
 			foreach (var b in Live()) b.Call("FixedUpdate");
@@ -302,7 +301,6 @@ namespace UnityEngine
 			go.activeSelfFlag = src.activeSelfFlag;
 			map[src] = go;
 			map[src.transform] = go.transform;
-			src.transform.CopyTo(go.transform, null);
 			foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))
 			{
 				var n = (Component)Activator.CreateInstance(c.GetType(), true);
@@ -317,7 +315,7 @@ namespace UnityEngine
 
 		static void CopyFields(Component from, Component to, Func<object, object> remap)
 		{
-			from.CopyTo(to, remap);
+			from.CopyTo(to);
 			if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
 			if (!(from is MonoBehaviour)) return;
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)

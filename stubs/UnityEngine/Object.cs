@@ -85,8 +85,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() where T : class => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool found = false;
@@ -117,9 +115,8 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T[] GetComponents<T>() where T : class => gameObject.GetComponents<T>();
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
 		/// <summary>Copies this component's own state onto a fresh copy made by Instantiate.</summary>
-		internal virtual void CopyTo(Component copy, Func<object, object> remap) { }
+		internal virtual void CopyTo(Component copy) { }
 	}
 
 	public class Behaviour : Component

@@ -93,7 +93,7 @@ namespace UnityEngine
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
 
-		internal override void CopyTo(Component copy, System.Func<object, object> remap)
+		internal override void CopyTo(Component copy)
 		{
 			var t = (Transform)copy;
 			t.localPosition = localPosition;
