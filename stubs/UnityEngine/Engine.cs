@@ -101,10 +101,10 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
 
-			foreach (var b in Live()) if (!b.started) { b.started = true; b.Call("Start"); }
-			foreach (var b in Live()) b.Call("FixedUpdate");
+			foreach (var b in Live()) Begin(b);
+			foreach (var b in Live()) if (Begin(b)) b.Call("FixedUpdate");
 			Triggers();
-			foreach (var b in Live()) b.Call("Update");
+			foreach (var b in Live()) if (Begin(b)) b.Call("Update");
 			foreach (var b in Behaviours().ToList())
 			{
 				foreach (var t in b.invokes.Where(t => t.due <= Time.time).ToList())
@@ -116,9 +116,16 @@ namespace UnityEngine
 				foreach (var c in b.coroutines.ToList()) if (!b.destroyed) c.Step();
 				b.coroutines.RemoveAll(c => c.done);
 			}
-			foreach (var b in Live()) b.Call("LateUpdate");
+			foreach (var b in Live()) if (Begin(b)) b.Call("LateUpdate");
 			EndOfFrame();
 			ClearInput();
+		}
+
+		/// <summary>Start, once, before any other frame message: also for a behaviour made earlier in this frame. Whether it is still live.</summary>
+		static bool Begin(MonoBehaviour b)
+		{
+			if (!b.started) { b.started = true; b.Call("Start"); }
+			return b.isActiveAndEnabled;
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours() => scene.Where(g => !g.destroyed && g.inScene).SelectMany(g => g.components.OfType<MonoBehaviour>());
@@ -366,7 +373,11 @@ namespace UnityEngine
 		{
 			if (self.destroyed || other.destroyed) return;
 			foreach (var b in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-				if (b.awoken && b.gameObject.activeInHierarchy) b.Call("OnTriggerEnter", other);
+			{
+				if (!b.awoken || !b.gameObject.activeInHierarchy) continue;
+				if (b.enabled) Begin(b);   // a disabled behaviour gets the message too, without its Start, as in the engine
+				if (!b.destroyed && b.gameObject.activeInHierarchy) b.Call("OnTriggerEnter", other);
+			}
 		}
 	}
 

@@ -26,7 +26,7 @@ public class Level01Tests : GameTest
 			lv.csv = Data("Level01.csv"); lv.easycsv = Data("Level01Easy.csv");
 			lv.dummy = Engine.Prefab(dummy);
 			lv.notesdummy = Obj("Notesdummy"); lv.notes = Obj("Notes");
-			lv.createnotes = Engine.Prefab(Obj("note")); lv.createnotesLR = Engine.Prefab(Obj("noteLR")); lv.crab = Engine.Prefab(Obj("crab"));
+			lv.createnotes = Engine.Prefab(Obj("note")); lv.createnotesLR = Engine.Prefab(Obj("noteLR")); lv.crab = Engine.Prefab(Obj("crab", null, typeof(AI_TargetIcon)));
 			lv.newlife = Engine.Prefab(Sprite("heart")); lv.lifeMother = lv.lifeobj = Obj("lives");
 			lv.hurtplane = Engine.Prefab(Sprite("hurt")); lv.GUICamera = Cam().gameObject;
 			lv.bgm = Obj("bgm", null, typeof(AudioSource)).GetComponent<AudioSource>();
@@ -60,6 +60,9 @@ public class Level01Tests : GameTest
 		}
 		At(0, 4, 6, 2); At(1, 6, 0, 2); At(2, 8, -6, 2); At(3, 10, 6, 6); At(6, 16, 6, 2); At(7, 16, 0, 2); At(8, 16, -6, 2);
 		At(9, 20, 6, 0); At(11, 24, -6, 0);
+		// A crab (laid by AI_Level01.Start) faces the main camera (at the origin) from frame 1: its Start ran before its Update.
+		var crab = AI_Level01.child[9].transform;
+		Assert.True((crab.forward - (Vector3.zero - crab.position).normalized).magnitude < 0.01f);
 		Assert.Null(GameObject.Find("Notesdummy"));
 		// The music and the run start 1.5 s in.
 		Engine.Run(1.3f);
