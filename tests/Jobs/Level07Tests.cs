@@ -93,16 +93,16 @@ public class Level07Tests : GameTest
 		AI_ScoreSystem.lastnote = 99;
 		Load();
 		var child = AI_Level07.child;
-		Assert.Equal(50, child.Length);
-		Assert.Equal("100,10", child[0].name);
+		Assert.Equal(38, child.Length);
+		Assert.Equal("100,5", child[0].name);
 		Assert.Same(legs[0].transform, child[0].transform.parent);
-		Assert.Equal("101,20", child[1].name);
+		Assert.Equal("101,6", child[1].name);
 		Assert.Same(legs[1].transform, child[1].transform.parent);
 		Assert.Null(child[2]);
-		Assert.NotNull(child[8]);
-		// row 10 is turned 80 degrees about X
+		Assert.NotNull(child[3]);
+		// row 5 is turned 40 degrees about X
 		Vector3 p = child[0].transform.position;
-		Assert.InRange(System.Math.Atan2(p.z, p.y) * 180 / System.Math.PI, 79, 81);
+		Assert.InRange(System.Math.Atan2(p.z, p.y) * 180 / System.Math.PI, 39, 41);
 		Engine.Run(1.1f);
 		var built = child.Where(n => n != null).ToList();
 		Assert.All(built, n => Assert.Equal(Vector3.Distance(n.transform.position, main.transform.position) < 100, n.activeSelf));
@@ -134,6 +134,33 @@ public class Level07Tests : GameTest
 		Assert.False(AI_Level07.inkState1 || AI_Level07.inkState2 || AI_Level07.inkState3);
 		Engine.Run(1.5f);
 		AssertInks(1.1f, 1.7f, 2.2f, -1.6f, -2.7f, 0.17f);
+	}
+
+	/// <summary>
+	/// Row i is cast 8i degrees about X, so the runner meets the rows by their spot, i mod 45: here the girl, with a girl in
+	/// the left lane, and the camera go once round, as the turning legs bring the chart to her.
+	/// </summary>
+	[Fact]
+	public void TheShippedChartComesOneNoteAndOneMarkerAtATimeAndEndsLast()
+	{
+		Load();
+		At("girl", girl.transform, new Vector3(-10, 0, 0), typeof(BoxCollider));
+		var markers = AI_Level07.Trigger.Where(t => !t.name.StartsWith("stucked")).ToList();
+		int fired = 0, score = 0;
+		for (float a = 0; !AI_Level07.ending; a += 0.5f)
+		{
+			Assert.True(a < 360);
+			main.transform.position = girl.transform.position = Quaternion.Euler(a, 0, 0) * new Vector3(0, 119, 0);
+			Engine.Step();
+			int now = markers.Count(m => m == null) + (AI_Level07.ending ? 1 : 0);
+			Assert.InRange(now - fired, 0, 1);
+			fired = now;
+			Assert.InRange(AI_ScoreSystem.notescore - score, 0, 200);
+			score = AI_ScoreSystem.notescore;
+		}
+		Assert.Equal(markers.Count, fired);
+		// all 22 notes of the left and centre lanes came before the ending
+		Assert.Equal(22 * 200, AI_ScoreSystem.notescore);
 	}
 
 	[Fact]
