@@ -77,9 +77,10 @@ public class AI_GUI : MonoBehaviour {
 			
 			case "Teach_Next":
 				AI_GUIMapTeach.helpmenustate+=1;
-				// Help pages run 1 to 4; moving past page 4 closes the help.
+				// Help pages run 1 to 4; moving past page 4 closes the help and turns back to page 1.
 				if(AI_GUIMapTeach.helpmenustate>4){
 					AI_GUIMapTeach.isHelp=false;
+					AI_GUIMapTeach.helpmenustate=1;
 				}
 				x="";
 				break;

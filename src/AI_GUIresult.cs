@@ -582,11 +582,11 @@ public class AI_GUIresult : MonoBehaviour
             // lastLevel stays empty if this branch is skipped, so in that case no case of the
             // unlock switch in Start matches and neither progress nor the map tag is changed.
             lastLevel = PlayerPrefs.GetString("lastLevel");
-            if (PlayerPrefs.GetInt("isHard") == 1)
+            if (PlayerPrefs.GetInt("isHard") == 1 || lastLevel == "ED")
             {
                 // Hard mode keys are the bare level name plus a suffix, e.g. "Level02Score"; easy
-                // mode prefixes "Easy", e.g. "EasyLevel02Score". A missing key reads as 0 or an
-                // empty string.
+                // mode prefixes "Easy", e.g. "EasyLevel02Score". The ending saves bare keys in
+                // both modes. A missing key reads as 0 or an empty string.
                 score = PlayerPrefs.GetInt(lastLevel + "Score");
                 combo = PlayerPrefs.GetInt(lastLevel + "Combo");
                 reach = PlayerPrefs.GetInt(lastLevel + "Reach");

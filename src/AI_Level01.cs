@@ -342,7 +342,7 @@ public class AI_Level01 : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.S)) {
             player.animation.CrossFade("Attack", 0.05f);
             player.animation.CrossFadeQueued("Run", 0.05f);
-            if (player.animation.IsPlaying("Attack_S")) {
+            if (player.animation.IsPlaying("Attack")) {
                 crabfighter.SetActive(true);
             }
 

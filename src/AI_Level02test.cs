@@ -226,7 +226,7 @@ public class AI_Level02test : MonoBehaviour
 		{
 			player.animation.CrossFade("Attack", 0.05f);
 			player.animation.CrossFadeQueued("Run", 0.05f);
-			if (player.animation.IsPlaying("Attack_S"))
+			if (player.animation.IsPlaying("Attack"))
 			{
 				crabfighter.SetActive(true);
 			}
@@ -336,8 +336,9 @@ public class AI_Level02test : MonoBehaviour
 			character.eulerAngles = new Vector3(0, AngleY, 0);
 		}
 		
-		// The path sets X and Z only; height comes from the player's own jump and floor logic.
-		character.position = new Vector3(coordinateOnPath.x, player.transform.position.y, coordinateOnPath.z);
+		// The path sets X and Z only; the character keeps its own height, and the player's jump and
+		// floor logic move the player within it.
+		character.position = new Vector3(coordinateOnPath.x, character.position.y, coordinateOnPath.z);
 		
 	}
 

@@ -726,7 +726,7 @@ public class AI_Level04 : MonoBehaviour
         {
             player.animation.CrossFade("Attack", 0.05f);
             player.animation.CrossFadeQueued("Run", 0.05f);
-            if (player.animation.IsPlaying("Attack_S"))
+            if (player.animation.IsPlaying("Attack"))
             {
                 crabfighter.SetActive(true);
             }

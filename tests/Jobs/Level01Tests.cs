@@ -157,6 +157,7 @@ public class Level01Tests : GameTest
 		Engine.Press(KeyCode.S);
 		Engine.Step();
 		Assert.Equal("Attack", anim.current);
+		Assert.True(lv.crabfighter.activeSelf);
 		Engine.Run(1.1f);
 		Application.platform = RuntimePlatform.Android;
 		Engine.Touches(new Touch { phase = TouchPhase.Began, position = new Vector2(640, 360) });

@@ -216,5 +216,8 @@ public class Level02Tests : GameTest
 		Swipe(0, 80);
 		Engine.Press(KeyCode.W); // in the air: no second jump
 		Assert.Equal(h, peak(), 3);
+		Engine.Press(KeyCode.S);
+		Engine.Step();
+		Assert.True(weapon.activeSelf);
 	}
 }

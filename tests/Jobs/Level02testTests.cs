@@ -25,7 +25,7 @@ public class Level02testTests : GameTest
 			t.crabfighter.SetActive(false);
 			var floor = Obj("floor", null, typeof(BoxCollider));
 			floor.layer = 11;
-			floor.transform.position = new Vector3(0, -0.5f, 0);
+			floor.transform.position = new Vector3(0, 0.5f, 0); // a deck with its top at y 1
 			floor.transform.localScale = new Vector3(100, 1, 100);
 		});
 		Engine.LoadScene("Level02test");
@@ -41,8 +41,8 @@ public class Level02testTests : GameTest
 		}
 		Engine.Step(); // the character is placed before the step forward
 		var on = iTween.PointOnPath(spiral, at % 1f);
-		Assert.True(Vector3.Distance(new Vector3(on.x, 0, on.z), t.character.position - Vector3.up * p.position.y) < 0.01f);
-		Assert.Equal(0f, p.position.y, 3);
+		Assert.True(Vector3.Distance(new Vector3(on.x, 0, on.z), Vector3.Scale(t.character.position, new Vector3(1, 0, 1))) < 0.01f);
+		Assert.Equal(1f, p.position.y, 3);
 		// a click attacks
 		Engine.MouseDown(0, new Vector3(300, 300));
 		Engine.Step();
@@ -57,6 +57,9 @@ public class Level02testTests : GameTest
 		Engine.Run(1);
 		Assert.Equal(-4.4f, p.localPosition.x, 2);
 		Assert.False(t.crabfighter.activeSelf);
+		Engine.Press(KeyCode.S);
+		Engine.Step();
+		Assert.True(t.crabfighter.activeSelf);
 		Engine.Press(KeyCode.D);
 		Engine.Step();
 		Engine.Press(KeyCode.RightArrow);
@@ -67,10 +70,10 @@ public class Level02testTests : GameTest
 		// W leaves the floor (jump now subtracts jumpForce, not jumpForce * deltaTime) and lands again
 		Engine.Press(KeyCode.W);
 		Engine.Run(5 / 30f);
-		Assert.True(p.position.y > 2);
+		Assert.InRange(p.position.y, 3f, 5f);
 		Assert.Equal(1u, AI_Level02test.jumpState);
 		Engine.Run(1);
-		Assert.Equal(0f, p.position.y, 3);
+		Assert.Equal(1f, p.position.y, 3);
 		Assert.Equal(0u, AI_Level02test.jumpState);
 	}
 }

@@ -26,7 +26,9 @@ public class Level04Tests : GameTest
 			lv.csv = Data("Level04.csv"); lv.easycsv = Data("Level04Easy.csv");
 			lv.dummy = Engine.Prefab(dummy);
 			lv.notesdummy = Obj("Notesdummy"); lv.notes = Obj("Notes");
-			lv.createnotes = Engine.Prefab(Obj("note")); lv.createnotesLR = Engine.Prefab(Obj("noteLR")); lv.crab = Engine.Prefab(Obj("crab"));
+			var note = Obj("note", null, typeof(BoxCollider), typeof(AI_noteForLevel07));
+			note.GetComponent<AI_noteForLevel07>().space = Engine.Prefab(Obj("space"));
+			lv.createnotes = lv.createnotesLR = Engine.Prefab(note); lv.crab = Engine.Prefab(Obj("crab"));
 			lv.newlife = Engine.Prefab(Sprite("heart")); lv.lifeMother = lv.lifeobj = Obj("lives");
 			lv.hurtplane = Engine.Prefab(Sprite("hurt")); lv.GUICamera = Cam().gameObject;
 			lv.bgm = Obj("bgm", null, typeof(AudioSource)).GetComponent<AudioSource>();
@@ -34,6 +36,7 @@ public class Level04Tests : GameTest
 			lv.camera = Obj("camera"); lv.portal = Obj("portal");
 			lv.character = character.transform;
 			lv.player = Obj("player", character.transform, typeof(Animation));
+			Obj("girl", lv.player.transform, typeof(BoxCollider)).transform.localScale = new Vector3(30, 30, 5); // takes every lane
 			lv.girlPosition = Obj("girlPosition").transform;
 			lv.crabfighter = Obj("crabfighter"); lv.cutSceneObj = Sprite("cutScene"); lv.loading = Obj("loading");
 		});
@@ -67,6 +70,8 @@ public class Level04Tests : GameTest
 		Engine.Run(1f);
 		Assert.InRange(lv.character.position.z - z, 50f, 70f);
 		Assert.Equal(-6f, lv.player.transform.localPosition.x, 1);
+		// the notes met so far are taken and their slots emptied, so the far-object check goes on
+		Assert.Equal(new[] { "space", "space" }, AI_Level04.child.Take(2).Select(c => c.name));
 		Engine.Press(KeyCode.W);
 		Engine.Run(0.2f);
 		Assert.True(lv.player.transform.position.y > 1);
@@ -81,6 +86,9 @@ public class Level04Tests : GameTest
 		Assert.True(lv.crabfighter.activeSelf);
 		Engine.Run(0.25f);
 		Assert.False(lv.crabfighter.activeSelf);
+		Engine.Press(KeyCode.S);
+		Engine.Step();
+		Assert.True(lv.crabfighter.activeSelf);
 		AI_ScoreSystem.notescore = 2000; AI_ScoreSystem.hitscore = 1000; AI_ScoreSystem.notecount = 10; AI_ScoreSystem.hitcount = 10;
 		AI_ScoreSystem.combo = 25;
 		Engine.Run(0.1f);

@@ -33,7 +33,9 @@ public class Level06Tests : GameTest
 				nc.csv = Data("Level06Notes.csv");
 				nc.notes = notes.transform;
 				nc.L = At("L", nc.transform, -9, 0, 100); nc.C = At("C", nc.transform, 0, 0, 100); nc.R = At("R", nc.transform, 9, 0, 100);
-				nc.noteCreate = nc.noteCreateLR = nc.noteblofish = Engine.Prefab(Obj("Note"));
+				var note = Obj("Note", null, typeof(BoxCollider), typeof(AI_noteForLevel07));
+				note.GetComponent<AI_noteForLevel07>().space = Engine.Prefab(Obj("space"));
+				nc.noteCreate = nc.noteCreateLR = nc.noteblofish = Engine.Prefab(note);
 				nc.blofish = nc.hitfloor = nc.SquidTypeChanger = Engine.Prefab(Obj("Event", null, typeof(BoxCollider), typeof(AI_Level06Creater)));
 				var pc = Script<AI_Level06PathCreater>();
 				pc.csv = Data("Level06Road.csv");
@@ -127,6 +129,11 @@ public class Level06Tests : GameTest
 		Assert.Contains(AI_Level06.child, n => n.activeSelf);
 		Assert.Contains(AI_Level06.child, n => !n.activeSelf);
 		Assert.All(road, t => Assert.Equal((t.position - mcam.transform.position).sqrMagnitude < 7500, t.gameObject.activeSelf));
+		// a taken note empties its slot, so the culling goes on past it
+		int taken = System.Array.FindIndex(AI_Level06.child, n => n.activeSelf);
+		AI_Level06.child[taken].transform.position = girl.transform.position;
+		Engine.Run(1.1f);
+		Assert.Equal("space", AI_Level06.child[taken].name);
 
 		Engine.Press(KeyCode.D);
 		Engine.Step();
@@ -185,6 +192,12 @@ public class Level06Tests : GameTest
 		Assert.True(RunUntil(() => AI_Level06.jumpState == 0, 2));
 		Swipe(2, 2);
 		Assert.Equal("Attack", girl.animation.current);
+		Assert.True(sword.activeSelf);
+		Engine.Press(KeyCode.RightArrow);
+		Engine.Step();
+		Assert.False(sword.activeSelf);
+		Engine.Press(KeyCode.S);
+		Engine.Step();
 		Assert.True(sword.activeSelf);
 	}
 

@@ -157,6 +157,8 @@ public class MapTests : GameTest
 		Assert.False(AI_GUIMapTeach.isHelp);
 		Assert.False(bg.activeSelf);
 		Assert.Equal(3f, teach.transform.localPosition.x, 3);
+		Press(ask); // the help reopens on page 1
+		Assert.Equal(0f, teach.transform.localPosition.x, 3);
 
 		PlayerPrefs.SetInt("levelproccess", 3);
 		Engine.LoadScene("Map");

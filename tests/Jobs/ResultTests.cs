@@ -108,6 +108,29 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
+	public void EndingRecordShowsInEasyModeToo()
+	{
+		Scenes();
+		AI_EDAnimation ed = null;
+		Engine.RegisterScene("ED", () =>
+		{
+			ed = Script<AI_EDAnimation>();
+			ed.whitePlane = Sprite("whitePlane");
+			ed.squid = ed.girl = ed.mCamera = Obj("actor");
+		});
+		Engine.LoadScene("ED");
+		AI_ScoreSystem.score = 15291;
+		AI_ScoreSystem.maxcombo = 58;
+		ed.gameObject.SendMessage("Load");
+		Assert.True(RunUntil(() => Application.loadedLevelName == "Result", 2.2f));
+		Engine.Step();
+		Assert.Equal(new Vector2(0.1f, 0.4f), Offset("ScoreNumberThou"));
+		Assert.Equal(new Vector2(0, 0.1f), Offset("ComboNumberSingle"));
+		Assert.Equal("S", Shown());
+		Assert.Equal(12, PlayerPrefs.GetInt("levelproccess"));
+	}
+
+	[Fact]
 	public void DefeatShowsTheLiveRunWithXAndAgainReplaysTheLevel()
 	{
 		PlayerPrefs.SetInt("isHard", 1);
