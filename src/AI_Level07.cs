@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Level07: shows the notes and markers that AI_Level07NoteCreater built as they come near the
-/// camera, and brings the ink splashes in while the ink flags are raised.
+/// camera, brings the ink splashes in while the ink flags are raised, and keeps the score.
 /// </summary>
 public class AI_Level07 : MonoBehaviour {
 	public static GameObject[] child;
@@ -29,6 +29,12 @@ public class AI_Level07 : MonoBehaviour {
 
 	void Update () {
 		AI_Level02.inkState(inks, inkState1, inkState2, inkState3);
+		// Level07 goes on from Level06's run, so it keeps the score as AI_Level06.ScoreSystem does.
+		AI_ScoreSystem.score=AI_ScoreSystem.notescore+AI_ScoreSystem.hitscore+AI_ScoreSystem.maxcombo*200+(int)((AI_ScoreSystem.notecount+AI_ScoreSystem.hitcount)/1.43f);
+		AI_ScoreSystem.reach=(int)((AI_ScoreSystem.notecount+AI_ScoreSystem.hitcount)/1.43f);
+		if(AI_ScoreSystem.combo>AI_ScoreSystem.maxcombo){
+			AI_ScoreSystem.maxcombo=AI_ScoreSystem.combo;
+		}
 	}
 
 	/// <summary>

@@ -110,12 +110,15 @@ public class Level07Tests : GameTest
 		Assert.Contains(built, n => !n.activeSelf);
 		// a note the girl takes leaves the "space" placeholder in its slot, which the culling leaves alone
 		var taken = built.First(n => n.activeSelf);
+		// the run goes on from Level06's: the level keeps its score, reach and max combo
+		AI_ScoreSystem.notescore = 1000; AI_ScoreSystem.notecount = 13; AI_ScoreSystem.combo = 8; AI_ScoreSystem.maxcombo = 6;
 		girl.transform.position = taken.transform.position;
 		Engine.Step();
 		Assert.Contains(space, child);
 		Assert.True(taken == null);
 		Engine.Run(1);
 		Assert.False(space.activeSelf);
+		Assert.Equal((1200 + 8 * 200 + 9, 9, 8), (AI_ScoreSystem.score, AI_ScoreSystem.reach, AI_ScoreSystem.maxcombo));
 
 		var ink = AI_Level07.Trigger.Single(t => t.name.StartsWith("Ink,"));
 		Assert.False(ink.activeSelf);
