@@ -46,9 +46,15 @@ public class Level03Tests : GameTest
 			}
 			Obj("weaponTrigger", null, typeof(BoxCollider)).transform.position = new Vector3(10, -100, 0);
 		});
+		// a lost run of another level is left behind; Level03 starts its own
+		AI_ScoreSystem.life = 0;
+		AI_ScoreSystem.hitscore = AI_ScoreSystem.maxcombo = AI_ScoreSystem.combo = 40;
 		Engine.LoadScene("Level03");
 		Engine.Step();
 		Assert.Equal(1000, AI_ScoreSystem.hitscore); // the bad meat is not scored
+		Assert.Equal(3, AI_ScoreSystem.life);
+		Assert.Equal(1033, AI_ScoreSystem.score); // one of three items struck: reach 33
+		AI_ScoreSystem.combo = 5; // as five notes in a row leave it
 		Assert.Equal(new[] { "0", "space", "2" }, AI_Level03.child.Select(c => c.name));
 		Assert.Same(space, AI_Level03.child[1]);
 		Engine.Press(KeyCode.G);
@@ -71,6 +77,14 @@ public class Level03Tests : GameTest
 		Assert.True(ani.player.transform.position.y < 0);
 		Assert.True(RunUntil(() => Engine.loadedScenes.Last() == "Result", 5));
 		Assert.Equal("Level03", PlayerPrefs.GetString("lastLevel"));
-		Assert.True(PlayerPrefs.HasKey("EasyLevel03Score"));
+		Assert.Equal(2033, PlayerPrefs.GetInt("EasyLevel03Score")); // 200 a point of max combo
+		Assert.Equal(5, PlayerPrefs.GetInt("EasyLevel03Combo"));
+		Assert.Equal(33, PlayerPrefs.GetInt("EasyLevel03Reach"));
+		// a replay that loses its last life goes to Result at once
+		Engine.LoadScene("Level03");
+		Engine.Step();
+		AI_ScoreSystem.life = 0;
+		Engine.Step();
+		Assert.Equal("Result", Engine.loadedScenes.Last());
 	}
 }
