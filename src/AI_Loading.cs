@@ -14,6 +14,13 @@ public class AI_Loading : MonoBehaviour {
 	public static bool isBack;
 	private AsyncOperation async;
 
+	/// <summary>
+	/// A back key raised too late for the last Loading is dropped.
+	/// </summary>
+	void Start () {
+		isBack = false;
+	}
+
 	void Update () {
 		if(async != null){
 			return;

@@ -28,9 +28,9 @@ public class LoadingTests : GameTest
 	{
 		Engine.RegisterScene("Loading", () =>
 		{
+			Script<AI_Loading>();
 			Cam().gameObject.AddComponent<AI_GUI>();
 			Obj("buttonSound", null, typeof(AudioSource));
-			Script<AI_Loading>();
 		});
 		Engine.LoadScene("Loading");
 		// No level saved yet: the loading screen waits.
@@ -40,5 +40,13 @@ public class LoadingTests : GameTest
 		Engine.Run(0.2f);
 		Assert.Equal(new[] { "Loading", "Map" }, Engine.loadedScenes);
 		Assert.False(AI_Loading.isBack);
+		// the back key in the frame the level load begins comes too late; the next Loading ignores it
+		PlayerPrefs.SetInt("Current", 4);
+		Engine.LoadScene("Loading");
+		Engine.Press(KeyCode.Escape);
+		Engine.Step();
+		Engine.LoadScene("Loading");
+		Engine.Run(0.2f);
+		Assert.Equal(new[] { "Loading", "Map", "Loading", "Level04", "Loading", "Level04" }, Engine.loadedScenes);
 	}
 }
