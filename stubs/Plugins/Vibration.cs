@@ -1,11 +1,10 @@
 // Stand-in for the native vibration plugins (a device): records each call, so a run can see them.
 
-/// <summary>The Android vibration plugin: counts the calls and keeps the last duration asked for.</summary>
+/// <summary>The Android vibration plugin: counts the calls.</summary>
 public static class VibrationManager
 {
 	public static int count;
-	public static long lastDuration;
-	public static void Vibrate(long milliseconds) { count++; lastDuration = milliseconds; }
+	public static void Vibrate(long milliseconds) { count++; }
 }
 
 /// <summary>The native (iOS) vibration call: counts the calls.</summary>

@@ -49,16 +49,14 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger = true;
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		internal Vector3 Min => transform.position + center - Abs(Vector3.Scale(transform.lossyScale, size)) * 0.5f;
-		internal Vector3 Max => transform.position + center + Abs(Vector3.Scale(transform.lossyScale, size)) * 0.5f;
+		internal Vector3 Min => transform.position - Abs(Vector3.Scale(transform.lossyScale, size)) * 0.5f;
+		internal Vector3 Max => transform.position + Abs(Vector3.Scale(transform.lossyScale, size)) * 0.5f;
 		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 		internal override void CopyTo(Component copy)
 		{
 			var c = (Collider)copy;
-			c.enabled = enabled; c.isTrigger = isTrigger; c.center = center; c.size = size;
+			c.enabled = enabled; c.size = size;
 		}
 	}
 	public class BoxCollider : Collider { }
@@ -102,9 +100,7 @@ namespace UnityEngine
 	/// <summary>Plays nothing; keeps what is playing, and counts the plays and one-shots.</summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 		/// <summary>Stand-in record: how often Play was called, and each one-shot with its volume.</summary>
 		public int playCount;
@@ -112,12 +108,11 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; playCount++; }
 		public void Pause() { isPlaying = false; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { oneShots.Add((c, volumeScale)); }
 		internal override void CopyTo(Component copy)
 		{
 			var a = (AudioSource)copy;
-			a.clip = clip; a.volume = volume; a.loop = loop;
+			a.volume = volume;
 		}
 	}
 

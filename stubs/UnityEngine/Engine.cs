@@ -40,7 +40,6 @@ namespace UnityEngine
 			Application.platform = RuntimePlatform.WindowsEditor;
 			Application.loadedLevelName = "";
 			Random.rng = new System.Random(1);
-			Debug.log.Clear();
 		}
 
 		/// <summary>Registers how a scene is built; LoadLevel builds it.</summary>

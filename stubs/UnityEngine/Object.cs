@@ -43,7 +43,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool addToScene)
 		{
@@ -53,7 +52,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		public Renderer renderer => GetComponent<Renderer>();
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Animation animation => GetComponent<Animation>();
@@ -111,9 +109,7 @@ namespace UnityEngine
 		public Camera camera => gameObject.camera;
 		public Collider collider => gameObject.collider;
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T[] GetComponents<T>() where T : class => gameObject.GetComponents<T>();
 		/// <summary>Copies this component's own state onto a fresh copy made by Instantiate.</summary>
 		internal virtual void CopyTo(Component copy) { }
@@ -172,12 +168,10 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Timer { method = methodName, due = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Timer { method = methodName, due = Time.time + time, repeat = repeatRate }); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			var c = new Coroutine { routine = routine, owner = this };
+			var c = new Coroutine { routine = routine };
 			coroutines.Add(c);
 			c.Step();
 			return c;
@@ -202,7 +196,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal IEnumerator routine;
-		internal MonoBehaviour owner;
 		internal bool done;
 		float resumeAt;
 		object waitingOn;
@@ -226,6 +219,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress => isDone ? 1f : 0f;
 	}
 }

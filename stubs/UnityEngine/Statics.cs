@@ -98,11 +98,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static readonly List<string> log = new List<string>();
-		public static void Log(object message) { log.Add(message?.ToString()); }
-		public static void LogError(object message) { log.Add(message?.ToString()); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
+		public static void Log(object message) { }
+		public static void LogError(object message) { }
 	}
 
 	/// <summary>Editor drawing: draws nothing.</summary>
@@ -110,7 +107,6 @@ namespace UnityEngine
 	{
 		public static Color color;
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
 	}
 
 	public static class RenderSettings
@@ -121,13 +117,8 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) => Raycast(ray.origin, ray.direction, out hit, distance, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) => Raycast(ray.origin, ray.direction, out hit, distance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) => Raycast(origin, direction, out hit, distance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => Raycast(origin, direction, out _, distance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) => Raycast(origin, direction, out _, distance, layerMask);
 
 		/// <summary>The nearest box hit along the ray, among active colliders on the layers of the mask.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
@@ -143,7 +134,7 @@ namespace UnityEngine
 				{
 					best = t;
 					found = true;
-					hit = new RaycastHit { collider = c, distance = t, point = origin + direction * t };
+					hit = new RaycastHit { collider = c, point = origin + direction * t };
 				}
 			}
 			return found;

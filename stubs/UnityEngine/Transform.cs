@@ -35,7 +35,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) => b == 0 ? a : a / b;
 
-		public Transform root => parentT == null ? this : parentT.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
