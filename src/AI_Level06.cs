@@ -472,13 +472,7 @@ public class AI_Level06 : MonoBehaviour {
 		}
 	}
 	void ScoreSystem(){
-		// Example: 100 notes and 43 hits give 143 / 1.43, which adds 100 points on top of the note
-		// score, the hit score and 200 per max combo.
-		AI_ScoreSystem.score=AI_ScoreSystem.notescore+AI_ScoreSystem.hitscore+AI_ScoreSystem.maxcombo*200+(int)((AI_ScoreSystem.notecount+AI_ScoreSystem.hitcount)/1.43f);
-		AI_ScoreSystem.reach=(int)((AI_ScoreSystem.notecount+AI_ScoreSystem.hitcount)/1.43f);
-		if(AI_ScoreSystem.combo>AI_ScoreSystem.maxcombo){
-			AI_ScoreSystem.maxcombo=AI_ScoreSystem.combo;
-		}
+		AI_ScoreSystem.Tally(1.43f);
 		// oldlife follows life, so a hurt flash is shown once for each drop in life.
 		if(AI_ScoreSystem.life<oldlife){
 			newplane = Instantiate(hurtplane, new Vector3(GUICamera.transform.position.x,GUICamera.transform.position.y,GUICamera.transform.position.z+5), hurtplane.transform.rotation) as GameObject;

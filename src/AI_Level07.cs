@@ -30,11 +30,7 @@ public class AI_Level07 : MonoBehaviour {
 	void Update () {
 		AI_Level02.inkState(inks, inkState1, inkState2, inkState3);
 		// Level07 goes on from Level06's run, so it keeps the score as AI_Level06.ScoreSystem does.
-		AI_ScoreSystem.score=AI_ScoreSystem.notescore+AI_ScoreSystem.hitscore+AI_ScoreSystem.maxcombo*200+(int)((AI_ScoreSystem.notecount+AI_ScoreSystem.hitcount)/1.43f);
-		AI_ScoreSystem.reach=(int)((AI_ScoreSystem.notecount+AI_ScoreSystem.hitcount)/1.43f);
-		if(AI_ScoreSystem.combo>AI_ScoreSystem.maxcombo){
-			AI_ScoreSystem.maxcombo=AI_ScoreSystem.combo;
-		}
+		AI_ScoreSystem.Tally(1.43f);
 	}
 
 	/// <summary>

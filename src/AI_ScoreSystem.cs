@@ -40,6 +40,19 @@ public class AI_ScoreSystem : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Keeps the run's score, called each frame: the note and hit scores, 200 per max combo, and
+	/// the reach, the notes and hits over the divisor (100 notes and 43 hits over 1.43 add 100).
+	/// The max combo follows the combo.
+	/// </summary>
+	public static void Tally(float divisor){
+		reach = (int)((notecount + hitcount) / divisor) ;
+		score = notescore + hitscore + maxcombo * 200 + reach ;
+		if(combo > maxcombo){
+			maxcombo = combo ;
+		}
+	}
+
+	/// <summary>
 	/// Saves the record of the level just cleared under its scene name, ranked against the level's
 	/// notesum; easy mode keys are prefixed "Easy".
 	/// </summary>
