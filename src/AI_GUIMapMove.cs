@@ -133,8 +133,8 @@ public class AI_GUIMapMove : MonoBehaviour {
 		}
 		
 		// The volume label responds only while the map camera is still and the last drag step is
-		// below 0.05.
-		if(x=="GUI_Setting_Lable"&&iTween.Count(GUIcamera)==0&&delta.x<0.05f&&delta.y<0.05f){
+		// below 0.05 either way.
+		if(x=="GUI_Setting_Lable"&&iTween.Count(GUIcamera)==0&&Mathf.Abs(delta.x)<0.05f&&Mathf.Abs(delta.y)<0.05f){
 		//judge left or right press BGM
 			if(Input.GetMouseButtonDown(0)){
 				SettingMousePosition=GUIcamera.camera.ScreenToWorldPoint(Input.mousePosition);

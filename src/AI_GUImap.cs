@@ -696,7 +696,7 @@ public class AI_GUImap	 : MonoBehaviour {
 				// in mind before changing either side.
 				if(combo < 100) {
 					renderer.material.SetTextureOffset("_MainTex", new Vector2(1.0f, 0.0f));
-				} else if(combo > 100) {
+				} else if(combo >= 100) {
 					renderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, 0.9f));
 				}
 				break;

@@ -102,9 +102,8 @@ public class AI_GUImapPath : MonoBehaviour {
 		
 		
 		
-		// A new tween starts only on the frame the state changes while no typing dialogue is
-		// running. oldtagstate is still updated during dialogue, so a change made then is skipped,
-		// not replayed afterwards.
+		// A new tween starts once the state has changed and no typing dialogue is running.
+		// oldtagstate is held during dialogue, so a change made then is applied when it ends.
 		if(oldtagstate != tagstate && !AI_TypingMachine.talkingStart)
 		{
 			switch(tagstate)
@@ -156,7 +155,8 @@ public class AI_GUImapPath : MonoBehaviour {
 			}
 		}
 		
-		oldtagstate = tagstate;
+		if(!AI_TypingMachine.talkingStart)
+			oldtagstate = tagstate;
 	}
 	
 	void cutScene()

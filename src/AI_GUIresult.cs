@@ -485,12 +485,11 @@ public class AI_GUIresult : MonoBehaviour
             switch (stens)
             {
                 case 0:
-                    // With combo exactly 100 neither branch runs, so the offset stays as it was.
                     if (combo < 100)
                     {
                         gameObject.renderer.material.SetTextureOffset("_MainTex", new Vector2(1f, 0));
                     }
-                    else if (combo > 100)
+                    else if (combo >= 100)
                     {
                         gameObject.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.9f));
                     }

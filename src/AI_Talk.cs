@@ -209,9 +209,10 @@ public class AI_Talk : MonoBehaviour {
             }
 
 
-            // Resetting textindex to 0 restarts the typing for the new text; oldindex is resynced
-            // next frame, so this reset does not count as finishing a line.
+            // Resetting textindex to 0 restarts the typing for the new text; oldindex follows it,
+            // so this reset does not count as finishing a line.
             AI_TypingMachine.textindex = 0;
+            oldindex = AI_TypingMachine.textindex;
 			AI_TypingMachine.talkingStart = true;
 
 			// talkPlayer codes: 1 girl, 2 elder, 3 fork, 4 squid, 5 situation. nowPlayer also uses
@@ -366,6 +367,11 @@ public class AI_Talk : MonoBehaviour {
                 {
                     AniElder.animation.CrossFade("ElderSurprise", 0.5f);
                     TexElder.renderer.material.SetTexture("_MainTex", ElderTexture[2]);
+                }
+                else if (talk[playerindex + 1][1] == "happy")
+                {
+                    AniElder.animation.CrossFade("ElderHappy", 0.5f);
+                    TexElder.renderer.material.SetTexture("_MainTex", ElderTexture[0]);
                 }
                 break;
             case "fork":

@@ -76,6 +76,7 @@ public class AI_title : MonoBehaviour {
 				if(Input.GetTouch(i).phase==TouchPhase.Began){
 					ray = GUICamera.camera.ScreenPointToRay(Input.GetTouch(i).position);
 					RaycastHit hit;
+					y = string.Empty;
 					if(Physics.Raycast(ray, out hit, rayDistance)){
 						y = hit.collider.name;
 					}
@@ -97,6 +98,7 @@ public class AI_title : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0)){
 			ray = GUICamera.camera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
+			y = string.Empty;
 			if(Physics.Raycast(ray, out hit, rayDistance)){
 				y = hit.collider.name;
 			}

@@ -72,6 +72,16 @@ public class MapTests : GameTest
 		Assert.True(AI_Talk.talkState && AI_Talk.isTalking);
 		Assert.Equal(new[] { "Map" }, Engine.loadedScenes);
 
+		// A stage chosen while a talk types is taken when the talk ends.
+		AI_TypingMachine.talkingStart = true;
+		Click(cam, buttons[0]);
+		Engine.Run(1.1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("Current"));
+		AI_TypingMachine.talkingStart = false;
+		Engine.Run(1.1f);
+		Assert.Equal(8, PlayerPrefs.GetInt("Current"));
+		Assert.True(Vector3.Distance(path[0].position, marker.transform.position) < 1e-3f);
+
 		Click(cam, buttons[2]);
 		Click(cam, go);
 		Assert.Equal(new[] { "Map", "Loading" }, Engine.loadedScenes);
