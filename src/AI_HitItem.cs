@@ -50,7 +50,8 @@ public class AI_HitItem : MonoBehaviour {
 		iTween.ScaleTo(temp, iTween.Hash("x" , 2.5f , "y" , 2.5f , "time" , 1.0f));
 	}
 	void OnTriggerEnter(Collider other){
-	
+		// A struck item is done: it scores once and costs no life while it flies off.
+		if(change) return;
 	
 		// Each level has its own striker name and item list, so the scene name picks the branch.
 		if(other.gameObject.name=="crabfighter" && Application.loadedLevelName=="Level01"){

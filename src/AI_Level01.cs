@@ -264,10 +264,9 @@ public class AI_Level01 : MonoBehaviour {
         }
         if (Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer) {
             if (Input.GetMouseButtonUp(0)) {
-                // On desktop, a release counts as a tap attack only when the drag was under 5
-                // pixels on both axes. Note that gestrue still holds the previous drag here,
-                // because it is updated lower down in the same frame.
-                if (!moving && jumpState == 0 && Mathf.Abs(gestrue.x) < 5 && Mathf.Abs(gestrue.y) < 5) {
+                // On desktop, a release counts as a tap attack only when the drag from the press
+                // was under 5 pixels on both axes.
+                if (!moving && jumpState == 0 && Mathf.Abs(Input.mousePosition.x - dx) < 5 && Mathf.Abs(Input.mousePosition.y - dy) < 5) {
                     player.animation.CrossFade("Attack", 0.001f);
                     player.animation.CrossFadeQueued("Run", 0.001f);
                     if (player.animation.IsPlaying("Attack")) {

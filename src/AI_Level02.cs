@@ -188,7 +188,7 @@ public class AI_Level02 : MonoBehaviour {
         // On desktop a click counts as an attack only when the release moved under 5 pixels on
         // both axes, so swipes are not read as attacks.
         if (Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer) {
-            if (Input.GetMouseButtonUp(0) && jumpState == 0 && Mathf.Abs(gestrue.x) < 5 && Mathf.Abs(gestrue.y) < 5) {
+            if (Input.GetMouseButtonUp(0) && jumpState == 0 && Mathf.Abs(Input.mousePosition.x - dx) < 5 && Mathf.Abs(Input.mousePosition.y - dy) < 5) {
                 player.animation.CrossFade("Attack", 0.001f);
                 player.animation.CrossFadeQueued("Run", 0.001f);
                 if (player.animation.IsPlaying("Attack")) {

@@ -115,10 +115,9 @@ public class AI_Level02test : MonoBehaviour
 		    Application.platform != RuntimePlatform.IPhonePlayer &&
 		    Input.GetMouseButtonUp(0) && jumpState == 0)
 		{
-			 // On desktop, a mouse release that moved under 5 pixels on each axis is a click and
-			 // triggers an attack rather than a swipe. The gesture is from the previous release,
-			 // because it is updated further down.
-			 if( Mathf.Abs(gestrue.x) < 5 && Mathf.Abs(gestrue.y) < 5)
+			 // On desktop, a mouse release that moved under 5 pixels on each axis from its press is
+			 // a click and triggers an attack rather than a swipe.
+			 if( Mathf.Abs(Input.mousePosition.x - dx) < 5 && Mathf.Abs(Input.mousePosition.y - dy) < 5)
 			{
 				player.animation.CrossFade("Attack_S", 0.001f);
 				player.animation.CrossFadeQueued("Run", 0.001f);

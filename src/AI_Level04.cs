@@ -620,9 +620,8 @@ public class AI_Level04 : MonoBehaviour
         }
 
 
-        // Desktop tap attack. This reads gestrue from the last release, since gestrue is
-        // recomputed only further down this method.
-        if ((Application.platform != RuntimePlatform.Android) && (Application.platform != RuntimePlatform.IPhonePlayer) && Input.GetMouseButtonUp(0) && (!moving) && (jumpState == 0) && ((Mathf.Abs(gestrue.x) < 5) && ((Mathf.Abs(gestrue.y) < 5))))
+        // Desktop tap attack: a release under 5 pixels from its press on both axes.
+        if ((Application.platform != RuntimePlatform.Android) && (Application.platform != RuntimePlatform.IPhonePlayer) && Input.GetMouseButtonUp(0) && (!moving) && (jumpState == 0) && ((Mathf.Abs(Input.mousePosition.x - dx) < 5) && ((Mathf.Abs(Input.mousePosition.y - dy) < 5))))
         {
             player.animation.CrossFade("Attack", 0.001f);
             player.animation.CrossFadeQueued("Run", 0.001f);

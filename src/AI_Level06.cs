@@ -303,7 +303,7 @@ public class AI_Level06 : MonoBehaviour {
 		//===============
 		//攻擊動作
 		//===============
-		if(Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Input.GetMouseButtonUp(0)  && jumpState==0 && (Mathf.Abs(gestrue.x)<5 && Mathf.Abs(gestrue.y)<5)){			
+		if(Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Input.GetMouseButtonUp(0)  && jumpState==0 && (Mathf.Abs(Input.mousePosition.x-dx)<5 && Mathf.Abs(Input.mousePosition.y-dy)<5)){			
 			player.animation.CrossFade("Attack",0.001f);
 			player.animation.CrossFadeQueued("Run",0.001f);			
 			if(player.animation.IsPlaying("Attack")){

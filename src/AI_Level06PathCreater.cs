@@ -27,6 +27,8 @@ public class AI_Level06PathCreater : MonoBehaviour {
 	}
 	void roadGen () {
 		data = CSVRead.Csvread(csv);
+		// Reset because the counter is static and would otherwise carry over from a previous load.
+		roadcount = 0;
 		
 		for (int i = 0;i < 144;i ++) {
 			if (data [i][0] == "1"){

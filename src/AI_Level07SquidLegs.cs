@@ -13,7 +13,7 @@ public class AI_Level07SquidLegs : MonoBehaviour {
 		for(i=0;i<legs.Length;i++){
 			// Visibility is only re-checked every tenth frame, though the loop runs each frame.
 			if(Time.frameCount%10==0){
-				if(legs[i].transform.TransformPoint(legs[i].transform.localPosition).y<0){
+				if(legs[i].transform.position.y<0){
 					legs[i].SetActive(false);//掉到螢幕以外的腳隱藏
 				}else{
 					legs[i].SetActive(true);//取消隱藏

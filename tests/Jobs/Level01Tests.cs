@@ -138,6 +138,12 @@ public class Level01Tests : GameTest
 	{
 		var lv = Started();
 		var anim = lv.player.animation;
+		// A swipe is no click, and a click after a short drag is one.
+		Swipe(150, -20);
+		Engine.Step();
+		Assert.DoesNotContain("Attack", anim.played);
+		Swipe(80, 0);
+		Engine.Step();
 		var c = new Vector3(640, 360, 0);
 		Engine.MouseDown(0, c);
 		Engine.Step();

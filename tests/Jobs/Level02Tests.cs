@@ -199,7 +199,10 @@ public class Level02Tests : GameTest
 		Engine.Press(KeyCode.LeftArrow);
 		Assert.Equal(-4.4f, lane(1), 2);
 		Swipe(110, 0);
+		Assert.DoesNotContain("Attack", lv.player.animation.played); // a drag is no click
 		Assert.Equal(-4.4f, lane(1), 2);
+		Swipe(0, 0);
+		Assert.Contains("Attack", lv.player.animation.played); // a click after a short drag is one
 		Swipe(130, 20);
 		Assert.Equal(1.6f, lane(1), 2);
 		Engine.Press(KeyCode.D);

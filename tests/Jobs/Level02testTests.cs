@@ -43,7 +43,12 @@ public class Level02testTests : GameTest
 		var on = iTween.PointOnPath(spiral, at % 1f);
 		Assert.True(Vector3.Distance(new Vector3(on.x, 0, on.z), Vector3.Scale(t.character.position, new Vector3(1, 0, 1))) < 0.01f);
 		Assert.Equal(1f, p.position.y, 3);
-		// a click attacks
+		// a swipe is no click; a click attacks
+		Engine.MouseDown(0, new Vector3(300, 300));
+		Engine.Step();
+		Engine.MouseUp(0, new Vector3(500, 300));
+		Engine.Step();
+		Assert.DoesNotContain("Attack_S", t.player.animation.played);
 		Engine.MouseDown(0, new Vector3(300, 300));
 		Engine.Step();
 		Engine.MouseUp(0, new Vector3(300, 300));

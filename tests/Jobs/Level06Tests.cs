@@ -172,6 +172,7 @@ public class Level06Tests : GameTest
 		Engine.Run(1);
 		Assert.Equal(-9f, girl.transform.localPosition.x, 1);
 		Swipe(200, 10);
+		Assert.DoesNotContain("Attack", girl.animation.played); // a swipe is no click
 		Engine.Press(KeyCode.D);
 		Engine.Step();
 		Engine.Press(KeyCode.RightArrow);

@@ -270,17 +270,19 @@ public class Level07Tests : GameTest
 	[Fact]
 	public void LegsBelowTheGroundHideAndFlyingLegsGoAfterTenSeconds()
 	{
-		GameObject up = null, down = null, flying = null;
+		GameObject up = null, down = null, held = null, flying = null;
 		Engine.Build(() =>
 		{
 			up = At("LegUp", null, new Vector3(0, 1, 0));
 			down = At("LegDown", null, new Vector3(0, -1, 0));
-			up.tag = down.tag = "SquidLeg";
+			// under a body at y 3, a leg 2 below it stands at world height 1
+			held = At("LegHeld", At("Body", null, new Vector3(0, 3, 0)).transform, new Vector3(0, -2, 0));
+			up.tag = down.tag = held.tag = "SquidLeg";
 			Script<AI_Level07SquidLegs>();
 			flying = Obj("FlyingLeg", null, typeof(AI_Level07SquidDestory));
 		});
 		for (int i = 0; i < 10; i++) Engine.Step();
-		Assert.True(up.activeSelf);
+		Assert.True(up.activeSelf && held.activeSelf);
 		Assert.False(down.activeSelf);
 		down.transform.position = new Vector3(0, 1, 0);
 		for (int i = 0; i < 10; i++) Engine.Step();
