@@ -103,7 +103,8 @@ public class AI_GUImapPath : MonoBehaviour {
 		
 		
 		// A new tween starts once the state has changed and no typing dialogue is running.
-		// oldtagstate is held during dialogue, so a change made then is applied when it ends.
+		// oldtagstate only follows an applied change, so a change made during dialogue is applied
+		// when it ends.
 		if(oldtagstate != tagstate && !AI_TypingMachine.talkingStart)
 		{
 			switch(tagstate)
@@ -153,10 +154,8 @@ public class AI_GUImapPath : MonoBehaviour {
 				break;
 			
 			}
-		}
-		
-		if(!AI_TypingMachine.talkingStart)
 			oldtagstate = tagstate;
+		}
 	}
 	
 	void cutScene()
