@@ -113,6 +113,7 @@ public class AI_Talk : MonoBehaviour {
 			TalkOn();
 			
 			GetText();
+			playerindex = 0;
 
             // The bubble only appears for the girl. Texture slots: 0 doubt, 1 dizzy, 2 happy, 4
             // surprise.

@@ -92,6 +92,26 @@ public class TalkTests : GameTest
 	}
 
 	[Fact]
+	public void GoDuringATalkStartsItOverFromItsFirstLine()
+	{
+		AI_GUImapPath.tagstate = 2;
+		Map();
+		Click(cam, go);
+		for (int i = 0; i < 2; i++) { Engine.Run(0.1f); Tap(); Tap(); }
+		Click(cam, go);
+		for (int i = 1; i <= 5; i++)
+		{
+			Engine.Run(0.1f);
+			Tap();
+			Assert.Equal("Stage 2 line " + i + ".", label.text);
+			Assert.Equal(i % 2 == 1 ? 1 : 2, AI_Talk.talkPlayer);
+			Tap();
+		}
+		Engine.Step();
+		Assert.False(AI_Talk.isTalking);
+	}
+
+	[Fact]
 	public void BackKeyStopsATalkWithoutLoweringProgressThenLeavesForTitle()
 	{
 		PlayerPrefs.SetInt("levelproccess", 6);
