@@ -106,10 +106,11 @@ public class AI_Level06 : MonoBehaviour {
 		animationPlay=true;
 		Invoke("gameStart",17.6f);
 		Application.targetFrameRate=30;
-		// Pause and ending are static, so they keep values from a previous scene and must be reset
-		// here.
+		// Pause, ending and the lane are static, so they keep values from a previous scene and must
+		// be reset here.
 		AI_GUIpauseMenu.isPause=false;
 		ending=false;
+		state=2;
 		if(bgm.isPlaying){
 			bgm.Pause();
 		}

@@ -200,6 +200,9 @@ public class Level06Tests : GameTest
 		Engine.Press(KeyCode.S);
 		Engine.Step();
 		Assert.True(sword.activeSelf);
+
+		Play(); // a new run starts in the centre lane
+		Assert.Equal(2, AI_Level06.state);
 	}
 
 	[Fact]
