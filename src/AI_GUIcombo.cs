@@ -56,7 +56,7 @@ public class AI_GUIcombo : MonoBehaviour {
 			{
 				// The sheet holds ten digit cells stacked vertically, each a tenth of the texture;
 				// digit d sits at y offset 0.9 - 0.1*d, so 3 maps to 0.6.
-				renderer.material.SetTextureScale ("_MainTex",new Vector2((float)(1/(float)10), (float)(1/(float)10)));
+				renderer.material.SetTextureScale ("_MainTex",new Vector2(1/(float)10, 1/(float)10));
 				
 				switch (single)
 			    {				
@@ -95,7 +95,7 @@ public class AI_GUIcombo : MonoBehaviour {
 			}
 			else if(objname=="ComboNumberTen")
 			{
-				renderer.material.SetTextureScale ("_MainTex",new Vector2((float)(1/(float)10), (float)(1/(float)10)));
+				renderer.material.SetTextureScale ("_MainTex",new Vector2(1/(float)10, 1/(float)10));
 				
 				switch (tens)
 			    {				
@@ -145,7 +145,7 @@ public class AI_GUIcombo : MonoBehaviour {
 			}
 			else if(objname=="ComboNumberHundred")
 			{
-				renderer.material.SetTextureScale ("_MainTex",new Vector2((float)(1/(float)10), (float)(1/(float)10)));
+				renderer.material.SetTextureScale ("_MainTex",new Vector2(1/(float)10, 1/(float)10));
 				
 				switch (hundred)
 			    {				

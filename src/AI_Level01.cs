@@ -147,7 +147,7 @@ public class AI_Level01 : MonoBehaviour {
         // the next multiple of step. For example, a path 500 long with balancePoint 101 gives step
         // 5, so points land near 5, 10, 15 and so on.
         for (int i = 1; i < 10000; ++i) {
-            cinPos = iTween.PointOnPath(m_Waypoints,(float)i /9999f);
+            cinPos = iTween.PointOnPath(m_Waypoints,i /9999f);
             tmpDis += Vector3.Distance(prePos,cinPos);
             if (tmpDis > NextDis) {
                 // NewWayPos is not bounds-checked here. Float drift in tmpDis against NextDis

@@ -257,7 +257,7 @@ public class AI_Level03Ani : MonoBehaviour {
 	
 	void FindFloorAndRotation()
 	{
-		pathPercent = (float)pathPosition % 1.0f;  //%ex: 7 % 3 = 1 
+		pathPercent = pathPosition % 1.0f;  //%ex: 7 % 3 = 1 
 		coordinateOnPath = iTween.PointOnPath(m_UniLenPath, pathPercent );
 		
 		// Turning is skipped within 0.01 of either path end so the look-ahead point stays on the

@@ -103,7 +103,7 @@ public class AI_SquidDisturbAttack : MonoBehaviour {
 				if (Input.GetTouch(i).phase == TouchPhase.Began)
 				{
 
-					ray = GuiCamera.camera.ScreenPointToRay((Vector3)Input.GetTouch(i).position); 
+					ray = GuiCamera.camera.ScreenPointToRay(Input.GetTouch(i).position); 
 					RaycastHit hit; 
 
 					// A miss leaves the previous name in place.
@@ -117,7 +117,7 @@ public class AI_SquidDisturbAttack : MonoBehaviour {
 				if (Input.GetTouch(i).phase == TouchPhase.Ended)
 				{
 					
-					ray = GuiCamera.camera.ScreenPointToRay((Vector3)Input.GetTouch(i).position); 
+					ray = GuiCamera.camera.ScreenPointToRay(Input.GetTouch(i).position); 
 					RaycastHit hit; 
 
 					if (Physics.Raycast(ray, out hit, rayDistance))
