@@ -426,8 +426,7 @@ public class AI_Level01 : MonoBehaviour {
 
             character.LookAt(lookTarget);
 
-            float yRot = character.eulerAngles.y;
-            character.eulerAngles = new Vector3(0, yRot, 0);
+            character.eulerAngles = new Vector3(0, character.eulerAngles.y, 0);
         }
         // X and Z follow the path, while Y comes from the jump and gravity code.
         character.position = new Vector3(coordinateOnPath.x, player.transform.position.y, coordinateOnPath.z);
@@ -473,8 +472,7 @@ public class AI_Level01 : MonoBehaviour {
 
                 temp.transform.LookAt(lookTarget);
 
-                float yRot = temp.transform.eulerAngles.y;
-                temp.transform.eulerAngles = new Vector3(0, yRot, 0);
+                temp.transform.eulerAngles = new Vector3(0, temp.transform.eulerAngles.y, 0);
             }
             temp.transform.parent = notesdummy.transform;
             count++;
@@ -631,8 +629,6 @@ public class AI_Level01 : MonoBehaviour {
         world = GameObject.FindGameObjectsWithTag("sandyfloor");
     }
     void CameraAI() {
-        float posX = cposition.position.x;
-        float posZ = cposition.position.z;
         camera.transform.LookAt(cameraLookAt);
         camera.transform.position = Vector3.Lerp(camera.transform.position, new Vector3(cposition.position.x, camera.transform.position.y, cposition.position.z), Time.deltaTime * 5);
     }

@@ -330,9 +330,8 @@ public class AI_Level02test : MonoBehaviour
 			
 			character.LookAt(lookTarget);
 			
-			float AngleY = character.eulerAngles.y;
 			// Keeps only the yaw so the spiral's climb never tilts the character forward or back.
-			character.eulerAngles = new Vector3(0, AngleY, 0);
+			character.eulerAngles = new Vector3(0, character.eulerAngles.y, 0);
 		}
 		
 		// The path sets X and Z only; the character keeps its own height, and the player's jump and

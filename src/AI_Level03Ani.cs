@@ -270,9 +270,8 @@ public class AI_Level03Ani : MonoBehaviour {
 				lookTarget = iTween.PointOnPath(m_UniLenPath, pathPercent - lookAheadAmount);
 			
 			character.LookAt(lookTarget);
-			float y=character.eulerAngles.y;
 			// Keeping only yaw stops the character tipping forward on slopes.
-			character.eulerAngles = new Vector3(0, y, 0);
+			character.eulerAngles = new Vector3(0, character.eulerAngles.y, 0);
 		}
 		
 		character.position = new Vector3(coordinateOnPath.x, player.transform.position.y, coordinateOnPath.z);

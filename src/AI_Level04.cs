@@ -372,9 +372,7 @@ public class AI_Level04 : MonoBehaviour
             }
             character.LookAt(lookTarget);
             // Only yaw is kept, so slopes in the path never tilt the character.
-            Vector3 goal = character.eulerAngles;
-            float back = goal.y;
-            character.eulerAngles = new Vector3(0, back, 0);
+            character.eulerAngles = new Vector3(0, character.eulerAngles.y, 0);
         }
         // Keeps the current y, which the jump and floor code own.
         character.position = new Vector3(coordinateOnPath.x, player.transform.position.y, coordinateOnPath.z);
@@ -423,9 +421,7 @@ public class AI_Level04 : MonoBehaviour
 
                 }
                 temp.transform.LookAt(temp_Vector3);
-                Vector3 goal_Vector3 = temp.transform.eulerAngles;
-                float back_float = goal_Vector3.y;
-                temp.transform.eulerAngles = new Vector3(0, back_float, 0);
+                temp.transform.eulerAngles = new Vector3(0, temp.transform.eulerAngles.y, 0);
             }
             temp.transform.parent = notesdummy.transform;
             temp_int++;
