@@ -10,10 +10,10 @@ public class AI_CallBack : MonoBehaviour {
 		Destroy(gameObject, 1f);
 		}
 		if(gameObject.tag == "FeedBack") {
-			GameObject daddyNode = GameObject.Find("Main Camera");
+			GameObject mainCamera = GameObject.Find("Main Camera");
 			// Facing the camera before the spin and fade keeps the feedback readable to the
 			// player.
-			transform.LookAt (daddyNode.transform.position);
+			transform.LookAt (mainCamera.transform.position);
 		iTween.ScaleTo(gameObject, iTween.Hash("x", 3, "y", 3, "time", 1f));
 			iTween.RotateTo(gameObject, iTween.Hash("z", 500f, "time", 1f));
 			iTween.ColorTo(gameObject, iTween.Hash("a", 0, "time", 0.4f));

@@ -27,14 +27,14 @@ public class AI_GUIcombo : MonoBehaviour {
 	void Update () {
 		combo=AI_ScoreSystem.combo;
 		int[] digits = new int[3];
-		int TheIntegerHere = combo;
+		int rest = combo;
 		int di;
 		
 		// Splits the combo into its three lowest decimal digits, ones first; e.g. 307 gives digits
 		// 7, 0, 3. Combos of 1000 or more wrap, so 1234 shows as 234.
 		for(di = 0; di < 3; di+=1){
-			 digits[di] = (TheIntegerHere % 10);
-			TheIntegerHere /= 10;
+			 digits[di] = (rest % 10);
+			rest /= 10;
 		}
 		
 		single = digits[0];

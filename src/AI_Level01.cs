@@ -84,7 +84,7 @@ public class AI_Level01 : MonoBehaviour {
     //判斷滑動
     private float width = Screen.width;
     private float height = Screen.height;
-    bool twoFinger;
+    bool touchBegan;
     Vector2 gestrue;
 
     float dx, dx2, dy, dy2;
@@ -277,7 +277,7 @@ public class AI_Level01 : MonoBehaviour {
         }
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
-                twoFinger = true;
+                touchBegan = true;
                 player.animation.CrossFade("Attack", 0.001f);
                 player.animation.CrossFadeQueued("Run", 0.001f);
                 if (player.animation.IsPlaying("Attack")) {
@@ -285,7 +285,7 @@ public class AI_Level01 : MonoBehaviour {
                 }
             }
             else {
-                twoFinger = false;
+                touchBegan = false;
             }
         }
 
@@ -303,13 +303,13 @@ public class AI_Level01 : MonoBehaviour {
         // A horizontal swipe of more than 100 pixels, which must be larger than its vertical part,
         // changes lane. Lane state is 1 to 3 and is clamped. The gesture is then cleared so it
         // acts only once.
-        if (gestrue.x < -100 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !twoFinger) {
+        if (gestrue.x < -100 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !touchBegan) {
             player.animation.CrossFade("TurnL", 0.08f);
             if (state > 1) state--;
             player.animation.CrossFadeQueued("Run", 0.2f);
             gestrue = new Vector2(0, 0);
         }
-        if (gestrue.x > 100 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !twoFinger) {
+        if (gestrue.x > 100 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !touchBegan) {
             player.animation.CrossFade("TurnR", 0.08f);
             if (state < 3) state++;
             player.animation.CrossFadeQueued("Run", 0.2f);

@@ -465,13 +465,13 @@ public class AI_Level02 : MonoBehaviour {
     /// 3.
     /// </summary>
     void lifeInit() {
-        float lifetimes = 1.5f;
+        float lifeX = 1.5f;
         for (int i = 1; i < 4; i++) {
             templife = Instantiate(newlife) as GameObject;
             templife.transform.parent = lifeMother.transform;
-            templife.transform.localPosition = new Vector3(lifetimes, -0.8f, 0);
+            templife.transform.localPosition = new Vector3(lifeX, -0.8f, 0);
             templife.name = "life" + i;
-            lifetimes -= 0.3f;
+            lifeX -= 0.3f;
         }
     }
 }

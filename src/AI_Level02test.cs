@@ -84,7 +84,7 @@ public class AI_Level02test : MonoBehaviour
 	}
 
 	int state = 2;
-	bool twoFinger;
+	bool touchBegan;
 	private Vector2 gestrue;
 	private float dx;
 	private float dx2;
@@ -134,9 +134,9 @@ public class AI_Level02test : MonoBehaviour
 			{
 				if (Input.GetTouch(0).phase == TouchPhase.Began)
 				{
-					// On touch devices a new touch sets twoFinger, which blocks lane swipes for
+					// On touch devices a new touch sets touchBegan, which blocks lane swipes for
 					// that frame.
-					twoFinger = true;
+					touchBegan = true;
 					player.animation.CrossFade("Attack_S", 0.001f);
 					player.animation.CrossFadeQueued("Run", 0.001f);
 					if (player.animation.IsPlaying("Attack_S"))
@@ -146,12 +146,12 @@ public class AI_Level02test : MonoBehaviour
 				}
 				else
 				{
-					twoFinger = false;
+					touchBegan = false;
 				}
 			}
 			else
 			{
-				twoFinger = false;
+				touchBegan = false;
 			}
 		}
 		
@@ -174,7 +174,7 @@ public class AI_Level02test : MonoBehaviour
 
 		// A swipe counts as horizontal only when it travels more than 120 pixels and farther
 		// sideways than vertically. The gesture is then zeroed so it acts once.
-		if (gestrue.x < -120 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !twoFinger)
+		if (gestrue.x < -120 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !touchBegan)
 		{
 			player.animation.CrossFade("TurnL", 0.08f);
 			if (state > 1) state--;
@@ -183,7 +183,7 @@ public class AI_Level02test : MonoBehaviour
 			
 			gestrue = new Vector2(0, 0);
 		}
-		if (gestrue.x > 120 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !twoFinger)
+		if (gestrue.x > 120 && Mathf.Abs(gestrue.y) < Mathf.Abs(gestrue.x) && !touchBegan)
 		{
 			player.animation.CrossFade("TurnR", 0.08f);
 			if (state < 3) state++;

@@ -9,7 +9,7 @@ public class AI_Level06PathCreater : MonoBehaviour {
 	public GameObject center;
 	public GameObject R;
 	public GameObject L;
-	private int i;
+	private int trashIndex;
 	public Transform road;
 	private GameObject temp;
 	public GameObject[] trash;
@@ -34,23 +34,23 @@ public class AI_Level06PathCreater : MonoBehaviour {
 			if (data [i][0] == "1"){
 				// Picks one of four tile prefabs, so trash needs at least four entries; the extra
 				// 0-3 times 90 degree yaw varies each tile's facing.
-				this.i = Random.Range(0,4);
-				temp = Instantiate (trash[this.i], new Vector3 (L.transform.position.x,L.transform.position.y,L.transform.position.z), Quaternion.Euler (270,L.transform.eulerAngles.y + Random.Range(0,4) * 90,0)) as GameObject;
+				trashIndex = Random.Range(0,4);
+				temp = Instantiate (trash[trashIndex], new Vector3 (L.transform.position.x,L.transform.position.y,L.transform.position.z), Quaternion.Euler (270,L.transform.eulerAngles.y + Random.Range(0,4) * 90,0)) as GameObject;
 				// Tile names count up across all lanes in creation order.
 				temp.name = roadcount.ToString();
 				temp.transform.parent = road;
 				roadcount ++;
 			}
 			if (data [i][1] == "1"){
-				this.i = Random.Range(0,4);
-				temp = Instantiate (trash[this.i], new Vector3 (center.transform.position.x,center.transform.position.y,center.transform.position.z), Quaternion.Euler (270,center.transform.eulerAngles.y + Random.Range(0,4) * 90,0)) as GameObject;
+				trashIndex = Random.Range(0,4);
+				temp = Instantiate (trash[trashIndex], new Vector3 (center.transform.position.x,center.transform.position.y,center.transform.position.z), Quaternion.Euler (270,center.transform.eulerAngles.y + Random.Range(0,4) * 90,0)) as GameObject;
 				temp.name = roadcount.ToString();
 				temp.transform.parent = road;
 				roadcount ++;
 			}
 			if (data [i][2] == "1"){
-				this.i = Random.Range(0,4);
-				temp = Instantiate (trash[this.i], new Vector3 (R.transform.position.x,R.transform.position.y,R.transform.position.z), Quaternion.Euler (270,R.transform.eulerAngles.y + Random.Range(0,4) * 90,0)) as GameObject;
+				trashIndex = Random.Range(0,4);
+				temp = Instantiate (trash[trashIndex], new Vector3 (R.transform.position.x,R.transform.position.y,R.transform.position.z), Quaternion.Euler (270,R.transform.eulerAngles.y + Random.Range(0,4) * 90,0)) as GameObject;
 				temp.name = roadcount.ToString();
 				temp.transform.parent = road;
 				roadcount ++;

@@ -47,10 +47,10 @@ public class AI_Level07 : MonoBehaviour {
 			if (objects[i] == null || objects[i].name == "space") {
 				continue;
 			}
-			float distance = (Camera.mainCamera.transform.position - objects[i].transform.position).sqrMagnitude;
-			if (distance > 10000f) {
+			float sqrDistance = (Camera.mainCamera.transform.position - objects[i].transform.position).sqrMagnitude;
+			if (sqrDistance > 10000f) {
 				objects[i].SetActive(false);
-			} else if (distance < 10000f) {
+			} else if (sqrDistance < 10000f) {
 				objects[i].SetActive(true);
 			}
 		}
