@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Each heart is named "life1" to "life5" and removes itself once the shared life count falls below
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 public class AI_GUIlife : MonoBehaviour {
 	int life;
 	private string objname;
-	static Dictionary<string,int> av;
 	float x;
 	
 	

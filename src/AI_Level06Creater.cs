@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Level-six trigger volumes. What each one does depends on its GameObject name, which is read in
@@ -15,7 +14,6 @@ public class AI_Level06Creater : MonoBehaviour {
 	public Transform bornPosition;
 	public GameObject waterFlow;
 	
-	private static Dictionary<string,int> cs;
 	// Use this for initialization
 	void Start () {
 		objname=gameObject.name;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// One script serves every marker. Its behaviour is picked by the name prefix the note creator set,
@@ -12,7 +11,6 @@ public class AI_Level07Trigger : MonoBehaviour {
 	public GameObject notes;//外層容器
 	public GameObject CreateItem;//產生物件位置
 	private AsyncOperation ED;//暫存結局圖片
-	static Dictionary<string, int> ct;
 	
 	void Start () {
 		objname=gameObject.name.Split(',');

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Title screen input: a button counts as pressed only when press and release land on the same
@@ -19,7 +18,6 @@ public class AI_title : MonoBehaviour {
 	/// Name of the collider under the last press.
 	/// </summary>
 	public static string y;
-	private static Dictionary<string,int> bg;
 	
 	// Use this for initialization
 	void Start () {
